@@ -231,7 +231,7 @@ public class AddPersonController : MonoBehaviour {
 		
 		// The countdown pauses outside play and while help is shown, so no customers pile up
 		// during those screens.
-		if(GamePublic.currentState == GamePublic.State.PLAY_GAME && !PlayGameController.isHelp){
+		if(GamePublic.currentState == GamePublic.GameState.GameRunning && !PlayGameController.isHelp){
 			timeLeft -= Time.deltaTime;
 			if(timeLeft <= 0.0f ){
 				addPerson();

@@ -50,9 +50,11 @@ public class ChooseCharacter : MonoBehaviour {
 		}
 	}
 	public void goToGamePlay(){
+		Application.LoadLevel("WorldScene");
 	}
     public void backToPrevScene()
     {
+        Application.LoadLevel("Menu");
     }
     // Update is called once per frame
     void Update()

@@ -73,7 +73,11 @@ public class GameOverController : MonoBehaviour {
 		}
 	}
 	public void onGoToMenuScene(){
-		
+		Application.LoadLevel("Menu");
+	}
+	// The day's stars (0 to 3) shown as the message picture.
+	public void updateScreenStar(int stars){
+		LabelMessage.mainTexture = Resources.Load<Texture>("GameOver/star" + stars);
 	}
 	
 }

@@ -61,7 +61,7 @@ public class PanelItemController : MonoBehaviour
         // always be toggled, but only in the PLAY state.
         if ((PlayGameController.isHelp && pgc.helpb == 10) || (PlayGameController.isHelp == false))
         {
-            if (GamePublic.currentState == GamePublic.GameState.PLAY)
+            if (GamePublic.currentState == GamePublic.GameState.GameRunning)
             {
                 if (isExpand)
                 {

@@ -61,8 +61,8 @@ public class ProfileController : MonoBehaviour {
 		// saves 1. A non-digit last character makes Parse throw.
 		int profile = int.Parse(str.Substring (str.Length - 1));
 		ES2.Save (profile - 1, GamePublic.sceneObjectFile + "?tag=lastSelectProfile");
-		int index = profile - 1;
-		ES2.Save (true, GamePublic.sceneObjectFile + "?tag=Profile" + index);
+		// Same suffix Start reads: "" for the first slot.
+		ES2.Save (true, GamePublic.sceneObjectFile + "?tag=Profile" + GamePublic.selectProfile);
 		Application.LoadLevel ("Menu");
 		Debug.Log (profile);
 	}

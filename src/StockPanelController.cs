@@ -87,7 +87,7 @@ public class StockPanelController : MonoBehaviour {
 		// In the tutorial only steps 14 and 16 may toggle; outside it, toggling is always allowed.
 		// Either way it needs the Playing state.
 		if ((PlayGameController.isHelp && (playGameController.helpb == 14 || playGameController.helpb == 16)) || !PlayGameController.isHelp) {
-			if (GamePublic.currentState == GamePublic.GameState.Playing) {
+			if (GamePublic.currentState == GamePublic.GameState.GameRunning) {
 				if (isExpand) {
 					hiddenDialog();
 				} else {

@@ -1,0 +1,70 @@
+// The host's part shared by the tests: a fresh game, scene objects, buttons, prefabs and clicks.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Host
+{
+	// Every test starts here: an empty engine, a fresh save folder, a fixed seed and the game's statics at their start.
+	public static void Fresh(int city = 1, int level = 0)
+	{
+		Player.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		UnityEngine.Random.InitState(7);
+		GamePublic.currentState = GamePublic.GameState.LobbyScene;
+		GamePublic.current_city = city;
+		GamePublic.current_level = level;
+		GamePublic.isRemoveAds = false;
+		PlayGameController.isHelp = false;
+		Singleton.Instance().RequestInterstitial();
+	}
+
+	public static GameObject Obj(string name, GameObject parent = null, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	public static T Add<T>(string name, GameObject parent = null, string tag = null) where T : Component
+	{
+		return Obj(name, parent, tag).AddComponent<T>();
+	}
+
+	// "UI Root/Camera/Panel", with the camera the NGUI scripts look for; returns Panel.
+	public static GameObject UIRoot()
+	{
+		GameObject camera = Obj("Camera", Obj("UI Root"));
+		camera.AddComponent<Camera>();
+		return Obj("Panel", camera);
+	}
+
+	// A button whose onClick runs target.method, as the inspector wires it.
+	public static GameObject Button(string name, GameObject parent, MonoBehaviour target, string method, params object[] args)
+	{
+		GameObject go = Obj(name, parent);
+		EventDelegate d = new EventDelegate(target, method);
+		for (int i = 0; i < args.Length; i++) d.parameters[i].value = args[i];
+		go.AddComponent<UIButton>().onClick.Add(d);
+		return go;
+	}
+
+	public static void Click(GameObject go) { go.SendMessage("OnClick"); }
+	public static void Click(string path) { Click(GameObject.Find(path)); }
+
+	// A prefab template the scripts load from Resources.
+	public static GameObject Prefab(string path, GameObject template)
+	{
+		Player.AddResource(path, template);
+		return template;
+	}
+
+	public static string Key(string tag) { return GamePublic.sceneObjectFile + "?tag=" + tag; }
+	public static void Save<T>(string tag, T value) { ES2.Save(value, Key(tag)); }
+	public static T Load<T>(string tag) { return ES2.Load<T>(Key(tag)); }
+	public static bool Saved(string tag) { return ES2.Exists(Key(tag)); }
+}
