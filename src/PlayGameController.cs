@@ -775,11 +775,11 @@ public class PlayGameController : MonoBehaviour {
 		}
 		// The type-1 city power adds 10% of the base, rounded up. A base of 153 gives ceil(15.3) =
 		// 16. Without the power the bonus is 0.
-		int addMoney = (int)(Mathf.Ceil((moneyEarner - expenses) * bonus));
+		int addMoney = (int)(Mathf.Ceil((moneyEarner + expenses) * bonus));
 
 		// totalMoney is a lifetime total kept across days and saved under the "totalMoney" tag.
 		// The level goal below is checked against it.
-		totalMoney = totalMoney + (moneyEarner - expenses) + addMoney;
+		totalMoney = totalMoney + (moneyEarner + expenses) + addMoney;
 
 		ES2.Save<long> (totalMoney, GamePublic.sceneObjectFile + "?tag=totalMoney");
 

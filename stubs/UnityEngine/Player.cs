@@ -23,6 +23,7 @@ namespace UnityEngine
 			if (asset is GameObject go) {
 				List<GameObject> tree = new List<GameObject>();
 				go.transform.Collect(tree);
+				foreach (GameObject g in tree) if (g.activeInHierarchy) g.ActivationChanged(false);
 				foreach (GameObject g in tree) { g.isAsset = true; objects.Remove(g); }
 			}
 			resources[path] = asset;
@@ -230,7 +231,11 @@ namespace UnityEngine
 			foreach (GameObject g in tree) {
 				Transform t = ((GameObject)map[g]).transform;
 				if (g == source) { if (source.transform.parent != null && !source.isAsset) t.parent = source.transform.parent; }
-				else ((GameObject)map[g.transform.parent.gameObject]).transform.children.Add(t);
+				else {
+					Transform p = ((GameObject)map[g.transform.parent.gameObject]).transform;
+					p.children.Add(t);
+					t.parentTransform = p;
+				}
 			}
 			foreach (GameObject g in tree) {
 				GameObject c = (GameObject)map[g];

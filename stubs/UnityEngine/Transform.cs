@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
-		Transform parentTransform;
+		internal Transform parentTransform;
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 		public Quaternion localRotation = Quaternion.identity;
