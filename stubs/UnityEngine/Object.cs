@@ -39,7 +39,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Player.Clone(original); }
 
 		public static void Destroy(Object obj, float t = 0f) { if (!(obj is null)) Player.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!(obj is null)) Player.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -75,7 +74,6 @@ namespace UnityEngine
 		{
 			get { return active && !destroyed && !isAsset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -120,11 +118,6 @@ namespace UnityEngine
 			List<T> list = new List<T>();
 			foreach (Component c in components) if (c is T t && !c.destroyed) list.Add(t);
 			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -179,12 +172,9 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -243,7 +233,5 @@ namespace UnityEngine
 			Player.Step(c);
 			return c;
 		}
-		public void StopAllCoroutines() { Player.routines.RemoveAll(r => r.owner == this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

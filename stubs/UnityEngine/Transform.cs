@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal Transform parentTransform;
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -38,7 +37,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 		public Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }

@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
@@ -34,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -111,7 +108,6 @@ namespace UnityEngine
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public static class Random
@@ -120,7 +116,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-		public static float value { get { return (float)random.NextDouble(); } }
 	}
 
 	public static class Time
@@ -149,11 +144,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, WindowsEditor, OSXEditor }
+	public enum RuntimePlatform { Android, WindowsPlayer }
 
 	public static class Application
 	{
@@ -190,11 +184,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	// Screen and world are the same space here, so the conversions are identity.
@@ -225,14 +217,11 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<string> task;
-		public string url;
 		public WWW(string url)
 		{
-			this.url = url;
 			task = client.GetStringAsync(url);
 		}
 		internal void Wait() { try { task.Wait(); } catch (AggregateException) { } }
-		public bool isDone { get { return task.IsCompleted; } }
 		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
 		public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
 	}
