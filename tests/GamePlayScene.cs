@@ -129,15 +129,7 @@ static class GamePlayScene
 		Prefab("Prefab/PauseMenu", null).AddComponent<PauseMenuController>();
 		Prefab("Prefab/PopupOverGems", "PopupOverGem");
 		Prefab("Prefab/DoneTraining", null, "Label").transform.GetChild(0).gameObject.AddComponent<UILabel>();
-		GameObject cp = Host.Obj("ConfirmPopup");
-		ConfirmPopupControler cc = cp.AddComponent<ConfirmPopupControler>();
-		cc.title = Host.Add<UILabel>("Title", cp);
-		cc.price = Host.Add<UILabel>("Price", cp);
-		cc.iconCoin = Host.Obj("IconCoin", cp);
-		cc.iconGem = Host.Obj("IconGem", cp);
-		Host.Add<UIButton>("btnBuy", cp);
-		Host.Obj("ArrowUp", cp).SetActive(false);
-		Host.Prefab("Prefab/ConfirmPopup", cp);
+		Host.ConfirmPopup();
 		GameObject over = Host.Obj("GameOver");
 		GameOverController oc = over.AddComponent<GameOverController>();
 		oc.moneyEarner = Host.Add<UILabel>("MoneyEarner", over);

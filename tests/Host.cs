@@ -63,6 +63,21 @@ static class Host
 		return template;
 	}
 
+	// Prefab/ConfirmPopup as GamePublic.showConfirmtionPopup opens it: btnBuy runs BuyItemUpgrade unless a caller
+	// repoints it; ArrowUp is hidden.
+	public static void ConfirmPopup()
+	{
+		GameObject cp = Obj("ConfirmPopup");
+		ConfirmPopupControler cc = cp.AddComponent<ConfirmPopupControler>();
+		cc.title = Add<UILabel>("Title", cp);
+		cc.price = Add<UILabel>("Price", cp);
+		cc.iconCoin = Obj("IconCoin", cp);
+		cc.iconGem = Obj("IconGem", cp);
+		Button("btnBuy", cp, cc, "BuyItemUpgrade");
+		Obj("ArrowUp", cp).SetActive(false);
+		Prefab("Prefab/ConfirmPopup", cp);
+	}
+
 	public static string Key(string tag) { return GamePublic.sceneObjectFile + "?tag=" + tag; }
 	public static void Save<T>(string tag, T value) { ES2.Save(value, Key(tag)); }
 	public static T Load<T>(string tag) { return ES2.Load<T>(Key(tag)); }

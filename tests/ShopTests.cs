@@ -32,14 +32,7 @@ public class ShopTests
 		Host.Add<UITexture>("Texture", item);
 		item.AddComponent<UIButton>().onClick.Add(new EventDelegate(sm, "toggleSelect"));
 		Host.Prefab("Prefab/ShopItem/ShopItem", item);
-		GameObject c = Host.Obj("ConfirmPopup");
-		ConfirmPopupControler cc = c.AddComponent<ConfirmPopupControler>();
-		cc.title = Host.Add<UILabel>("Title", c);
-		cc.price = Host.Add<UILabel>("Price", c);
-		cc.iconCoin = Host.Obj("Coin", c);
-		cc.iconGem = Host.Obj("Gem", c);
-		Host.Button("Yes", c, cc, "BuyItemUpgrade");
-		Host.Prefab("Prefab/ConfirmPopup", c);
+		Host.ConfirmPopup();
 		Host.Prefab("Prefab/CoinPanel", Host.Obj("CoinPanel"));
 		Host.Prefab("Prefab/GemPanel", Host.Obj("GemPanel"));
 		Host.Click(Host.Button("Shop", panel, Host.Add<ShopButtonManager>("ShopButtonManager"), "openShopPanel"));
@@ -77,7 +70,7 @@ public class ShopTests
 		Assert.Equal("Increase profit by 10%", cp.title.text);
 		Assert.Equal("500", cp.price.text);
 		Assert.True(cp.iconCoin.activeSelf);
-		Host.Click(Child(cp, "Yes"));
+		Host.Click(Child(cp, "btnBuy"));
 		Player.Frame();
 		Assert.Equal(100, GamePublic.getCoins());
 		Assert.True(Host.Load<bool>("unlockPower1type1"));
@@ -110,7 +103,7 @@ public class ShopTests
 		GamePublic.addGems(5);
 		Host.Click(buy);
 		Assert.True(Confirm().iconGem.activeSelf);
-		Host.Click(Child(Confirm(), "Yes"));
+		Host.Click(Child(Confirm(), "btnBuy"));
 		Assert.Equal(0, GamePublic.getGems());
 		Assert.True(Host.Load<bool>("unlockPower1type2"));
 		GamePublic.addGems(5);

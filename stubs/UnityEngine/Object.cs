@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Object
 	{
 		string objectName;
@@ -27,6 +25,7 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+		internal Object Copy() { return (Object)MemberwiseClone(); }
 
 		public static Object Instantiate(Object original) { return Player.Clone(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -129,7 +128,7 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (Component c in components.ToArray()) {
 				if (c.destroyed) continue;
@@ -139,7 +138,6 @@ namespace UnityEngine
 				if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
 			}
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public static GameObject Find(string name)
 		{
@@ -176,10 +174,7 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
+		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		internal virtual bool isEnabled { get { return true; } }
 

@@ -91,11 +91,6 @@ namespace UnityEngine
 				object y = top.Current;
 				if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
 				if (y is WWW www) { www.Wait(); continue; }
-				if (y is Coroutine other) {
-					while (other.stack.Count > 0) r.stack.Push(other.stack.Pop());
-					routines.Remove(other);
-					continue;
-				}
 				r.waitUntil = y is WaitForSeconds w ? Time.time + w.seconds : 0;
 				return;
 			}
@@ -205,10 +200,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) {
-				Object copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-				return copy;
-			}
+			if (source == null) return original.Copy();
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<GameObject> tree = new List<GameObject>();
 			source.transform.Collect(tree);

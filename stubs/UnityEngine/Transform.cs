@@ -17,7 +17,8 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set { SetParent(value); }
 		}
-		public void SetParent(Transform newParent, bool worldPositionStays = true)
+		// As Unity's parent setter: the world position and scale stay.
+		void SetParent(Transform newParent)
 		{
 			Vector3 worldPosition = position, worldScale = lossyScale;
 			List<GameObject> tree = new List<GameObject>();
@@ -26,11 +27,9 @@ namespace UnityEngine
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = newParent;
 			if (newParent != null) newParent.children.Add(this);
-			if (worldPositionStays) {
-				position = worldPosition;
-				Vector3 p = newParent != null ? newParent.lossyScale : Vector3.one;
-				localScale = new Vector3(Div(worldScale.x, p.x), Div(worldScale.y, p.y), Div(worldScale.z, p.z));
-			}
+			position = worldPosition;
+			Vector3 p = newParent != null ? newParent.lossyScale : Vector3.one;
+			localScale = new Vector3(Div(worldScale.x, p.x), Div(worldScale.y, p.y), Div(worldScale.z, p.z));
 			for (int i = 0; i < tree.Count; i++)
 				if (tree[i].activeInHierarchy != before[i]) tree[i].ActivationChanged(!before[i]);
 		}
