@@ -766,8 +766,8 @@ public class PlayGameController : MonoBehaviour {
 		GamePublic.currentState = GamePublic.GameState.GameOver;
 
 		long totalMoney = 0;
-		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=totalMoney")) {
-			totalMoney = ES2.Load<long> (GamePublic.sceneObjectFile + "?tag=totalMoney");
+		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile)) {
+			totalMoney = ES2.Load<long> (GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
 		}
 		float bonus = 0;
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 1)) {
@@ -777,11 +777,12 @@ public class PlayGameController : MonoBehaviour {
 		// 16. Without the power the bonus is 0.
 		int addMoney = (int)(Mathf.Ceil((moneyEarner + expenses) * bonus));
 
-		// totalMoney is a lifetime total kept across days and saved under the "totalMoney" tag.
+		// totalMoney is the chosen profile's balance, saved under "totalMoney" + selectProfile. addCoin
+		// already wrote profiles "1" and "2" through, so the day's net is added here for slot 0 only.
 		// The level goal below is checked against it.
-		totalMoney = totalMoney + (moneyEarner + expenses) + addMoney;
+		totalMoney = totalMoney + (GamePublic.selectProfile == string.Empty ? moneyEarner + expenses : 0) + addMoney;
 
-		ES2.Save<long> (totalMoney, GamePublic.sceneObjectFile + "?tag=totalMoney");
+		ES2.Save<long> (totalMoney, GamePublic.sceneObjectFile + "?tag=totalMoney" + GamePublic.selectProfile);
 
 		if (totalPerson > 0) {
 			AudioClip gameOverSound = Resources.Load ("Sound/wrong",typeof(AudioClip)) as AudioClip;

@@ -14,11 +14,11 @@ public class ResetMenuController : MonoBehaviour {
 	public void resetGame(){
 		removeKey(GamePublic.sceneObjectFile+"?tag=totalGem"+GamePublic.selectProfile);
 		removeKey(GamePublic.sceneObjectFile+"?tag=totalMoney"+GamePublic.selectProfile);
-		// Suffixes must match the saved keys: city 1-4 or index 0-49, then selectProfile.
+		// Suffixes must match the saved keys: city 1-4 or day + 10 * city, 10-49, then selectProfile.
 		for(int i = 1;i<=4;i++){
 			removeKey(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+i+string.Empty+GamePublic.selectProfile);
 		}
-		for(int i =0;i<50;i++){
+		for(int i =10;i<50;i++){
 			removeKey(GamePublic.sceneObjectFile+"?tag=totalStar"+i+string.Empty+GamePublic.selectProfile);
 			removeKey(GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+i+string.Empty+GamePublic.selectProfile);
 		}

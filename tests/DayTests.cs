@@ -156,6 +156,11 @@ public class DayTests
 		Host.Fresh(2, 1);
 		Host.Save("unlockPower2type1", true);
 		Assert.Equal("165", EndDay(1, 200, 50, 3, 1).totalMoney.text);
+		Host.Save("lastSelectProfile", 2);
+		Host.Save<long>("totalMoney2", 5000);
+		Assert.Equal("5165", EndDay(9, 200, 50, 3, 1).totalMoney.text);   // goal 600, met by profile 2's balance
+		Assert.Equal(5165, GamePublic.getCoinsByProfile(2));
+		Assert.Equal(165, GamePublic.getCoinsByProfile(0));
 	}
 
 	[Fact]

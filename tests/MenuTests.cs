@@ -46,6 +46,11 @@ public class MenuTests
 		Host.Click("Profiles/Profile3");
 		Assert.Equal(2, Host.Load<int>("lastSelectProfile"));
 		Assert.True(Host.Saved("Profile2"));
+		Host.Save("lastDayUnlock13", true);
+		Host.Save("lastDayUnlock152", true);
+		pc = Profiles();
+		Assert.Equal("Chapter 13", Text(pc, 0, "ChapterLabel"));
+		Assert.Equal("Chapter 15", Text(pc, 2, "ChapterLabel"));
 	}
 
 	static GameObject Character(string name, GameObject root)
@@ -170,14 +175,16 @@ public class MenuTests
 	public void ResetDeletesTheProfilesProgress()
 	{
 		Host.Fresh();
-		Host.Save("lastSelectProfile", 1);
-		string[] keys = { "totalGem1", "totalMoney1", "lastActiveCity-31", "totalStar231", "lastDayUnlock241" };
+		Host.Save("lastSelectProfile", 2);
+		string[] keys = { "totalGem2", "totalMoney2", "lastActiveCity-32", "totalStar232", "lastDayUnlock242" };
 		foreach (string k in keys) Host.Save(k, 1);
 		Host.Save("totalMoney", 9L);
+		Host.Save("totalStar12", 3);
 		ResetMenuController r = Host.Add<ResetMenuController>("ResetMenu");
 		Host.Click(Host.Button("Yes", r.gameObject, r, "resetGame"));
 		Assert.All(keys, k => Assert.False(Host.Saved(k)));
 		Assert.Equal(9, GamePublic.getCoinsByProfile(0));
+		Assert.True(Host.Saved("totalStar12"));             // slot 0's city 1 day 2
 		Assert.Equal("ChooseCharacter", Application.loadedLevelName);
 	}
 
