@@ -124,8 +124,9 @@ public class GamePublic {
 		openPopup ("Prefab/GemPanel");
 	}
 
+	// The panel's Play starts the day list through the scene's WorldSceneController, found by name.
 	public static void openPowerPanel(){
-		openPopup ("Prefab/PowerPanel");
+		openPopup ("Prefab/PowerPanel").GetComponent<PowerManager> ().sceneCtrller = GameObject.Find ("WorldSceneController").GetComponent<WorldSceneController> ();
 	}
 
 	public static GameObject showConfirmtionPopup(string title, string price, bool isCoin){

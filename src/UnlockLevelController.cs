@@ -40,9 +40,9 @@ public class UnlockLevelController : MonoBehaviour {
 			GameObject mWordlScene = GameObject.Find ("WorldSceneController");
 			WorldSceneController ws = (WorldSceneController)mWordlScene.GetComponent <WorldSceneController>();
 			ws.updateState();
+			// Only an unlock closes the dialog: when refused it stays, so its alert handlers can open the gem panel.
+			closeDialog();
 		}
-		// Runs on both branches, so the dialog closes whether or not the level was unlocked.
-		closeDialog();
 	}
 	
 	void OnEnable(){

@@ -1,3 +1,5 @@
+using Soomla;
+using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
@@ -144,7 +146,9 @@ public class DayTests
 		Assert.Null(Find("Startpacker(Clone)"));
 		EndDay(2, 100, 0, 2, 1);
 		Assert.NotNull(Find("Startpacker(Clone)"));         // every second day under three stars
-		Host.Save("isStartpacker", true);
+		Host.Add<init>("Store");
+		Player.Frame();
+		StoreEvents.OnItemPurchased(Mysoomla.SB_PACK, "");
 		EndDay(2, 100, 0, 0, 1);
 		Assert.NotNull(Find("GameWrong(Clone)"));
 		Assert.Null(Find("Startpacker(Clone)"));
@@ -173,6 +177,11 @@ public class DayTests
 		Assert.Contains("50 coins and 4 gems", Find("DoneTraining(Clone)/Label").GetComponent<UILabel>().text);
 		Host.Click(Host.Button("Next", o.gameObject, o, "nextLevel"));
 		Assert.NotNull(Find("PowerPanel(Clone)"));
+		Player.Frame();
+		Host.Click(Find("PowerPanel(Clone)/Play"));
+		Player.Frame();
+		Assert.Null(Find("PowerPanel(Clone)"));
+		Assert.Equal(10, Find("StagePanel(Clone)/Grid").transform.childCount);
 		Host.Click(Host.Button("Restart", o.gameObject, o, "onRestart"));
 		Assert.Null(Find("GameOver(Clone)"));
 		Assert.Equal("GamePlay", Application.loadedLevelName);

@@ -125,7 +125,10 @@ static class GamePlayScene
 		tl.texture = Host.Obj("Texture", title);
 		tl.texture2 = Host.Obj("Texture2", title);
 		Host.Prefab("Prefab/TitlePanel", title);
-		foreach (string t in new[] { "Startpacker", "RatePopup", "CoinPanel", "GemPanel", "PowerPanel" }) Prefab("Prefab/" + t, null);
+		foreach (string t in new[] { "Startpacker", "RatePopup", "CoinPanel", "GemPanel" }) Prefab("Prefab/" + t, null);
+		Host.Obj("WorldSceneController").AddComponent<WorldSceneController>();
+		Host.PowerPanel();
+		Host.StagePanel();
 		Prefab("Prefab/PauseMenu", null).AddComponent<PauseMenuController>();
 		Prefab("Prefab/PopupOverGems", "PopupOverGem");
 		Prefab("Prefab/DoneTraining", null, "Label").transform.GetChild(0).gameObject.AddComponent<UILabel>();

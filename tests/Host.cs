@@ -13,7 +13,7 @@ static class Host
 	{
 		Player.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		UnityEngine.Random.InitState(7);
+		UnityEngine.Random.InitState(11);
 		GamePublic.currentState = GamePublic.GameState.LobbyScene;
 		GamePublic.current_city = city;
 		GamePublic.current_level = level;
@@ -76,6 +76,48 @@ static class Host
 		Button("btnBuy", cp, cc, "BuyItemUpgrade");
 		Obj("ArrowUp", cp).SetActive(false);
 		Prefab("Prefab/ConfirmPopup", cp);
+	}
+
+	// Prefab/PowerPanel with its grid's header and item prefabs; Play runs onClickPlayButton.
+	public static void PowerPanel()
+	{
+		GameObject t = Obj("PowerPanel");
+		PowerManager pm = t.AddComponent<PowerManager>();
+		pm.gridItem = Add<UIGrid>("Grid", t);
+		pm.btnPurchase = Button("Buy", t, pm, "onPurchaseItemSelect").AddComponent<UITexture>();
+		pm.shopItem = Add<UITexture>("Icon", t).gameObject;
+		pm.playButton = Button("Play", t, pm, "onClickPlayButton");
+		foreach (string l in new[] { "titleLabel", "desLabel", "priceLabel" }) Add<UILabel>(l, t);
+		Prefab("Prefab/PowerPanel", t);
+		for (int i = 1; i <= 4; i++) Prefab("Prefab/ShopItem/ShopItem" + i, Obj("Header"));
+		GameObject item = Obj("ShopItem", null, "PowerPanelItem");
+		ShopItemManager sm = item.AddComponent<ShopItemManager>();
+		sm.tg_select = Obj("Select", item);
+		sm.enableTexture = Resources.Load<Texture>("on");
+		sm.disableTexture = Resources.Load<Texture>("off");
+		Add<UITexture>("Texture", item);
+		item.AddComponent<UIButton>().onClick.Add(new EventDelegate(sm, "toggleSelect"));
+		Prefab("Prefab/ShopItem/ShopItem", item);
+	}
+
+	// Prefab/StagePanel, a city's day list, and its Prefab/StageCell.
+	public static void StagePanel()
+	{
+		GameObject sp = Obj("StagePanel");
+		StagePanelController c = sp.AddComponent<StagePanelController>();
+		c.stageGrid = Add<UIGrid>("Grid", sp).gameObject;
+		c.totalStarLabel = Add<UILabel>("Total", sp);
+		c.shopItem = Add<UITexture>("ShopItem", sp);
+		c.scrollbar = Add<UIScrollBar>("Scroll", sp).gameObject;
+		Obj("Instruction", sp);
+		Button("Close", sp, c, "toggleDialog");
+		Prefab("Prefab/StagePanel", sp);
+		GameObject cell = Obj("Cell");
+		cell.AddComponent<UIButton>();
+		cell.AddComponent<UITexture>();
+		Add<UILabel>("Label", cell);
+		for (int i = 0; i < 3; i++) Add<UITexture>("Texture", cell);
+		Prefab("Prefab/StageCell", cell);
 	}
 
 	public static string Key(string tag) { return GamePublic.sceneObjectFile + "?tag=" + tag; }

@@ -15,23 +15,7 @@ public class ShopTests
 	static PowerManager OpenPowerShop()
 	{
 		GameObject panel = Host.UIRoot();
-		GameObject t = Host.Obj("PowerPanel");
-		PowerManager pm = t.AddComponent<PowerManager>();
-		pm.gridItem = Host.Add<UIGrid>("Grid", t);
-		pm.btnPurchase = Host.Button("Buy", t, pm, "onPurchaseItemSelect").AddComponent<UITexture>();
-		pm.shopItem = Host.Add<UITexture>("Icon", t).gameObject;
-		pm.playButton = Host.Obj("Play", t);
-		foreach (string l in new[] { "titleLabel", "desLabel", "priceLabel" }) Host.Add<UILabel>(l, t);
-		Host.Prefab("Prefab/PowerPanel", t);
-		for (int i = 1; i <= 4; i++) Host.Prefab("Prefab/ShopItem/ShopItem" + i, Host.Obj("Header"));
-		GameObject item = Host.Obj("ShopItem", null, "PowerPanelItem");
-		ShopItemManager sm = item.AddComponent<ShopItemManager>();
-		sm.tg_select = Host.Obj("Select", item);
-		sm.enableTexture = Resources.Load<Texture>("on");
-		sm.disableTexture = Resources.Load<Texture>("off");
-		Host.Add<UITexture>("Texture", item);
-		item.AddComponent<UIButton>().onClick.Add(new EventDelegate(sm, "toggleSelect"));
-		Host.Prefab("Prefab/ShopItem/ShopItem", item);
+		Host.PowerPanel();
 		Host.ConfirmPopup();
 		Host.Prefab("Prefab/CoinPanel", Host.Obj("CoinPanel"));
 		Host.Prefab("Prefab/GemPanel", Host.Obj("GemPanel"));

@@ -68,6 +68,7 @@ public class WorldMapTests
 		c.gemLabel = Host.Add<UILabel>("Gem", u);
 		c.levelLabel = Host.Add<UILabel>("Level", u);
 		Host.Button("UnlockButton", u, c, "unlockThisLevel").AddComponent<UITexture>();
+		Host.Button("Close", u, c, "closeDialog");
 		Host.Prefab("Prefab/UnlockLevel", u);
 		Host.Prefab("Prefab/GemPanel", Host.Obj("GemPanel"));
 		Host.Save<long>("totalMoney", 600);
@@ -78,8 +79,10 @@ public class WorldMapTests
 		Assert.Equal("Level 3 500 5", Find("UnlockLevel(Clone)/Level").GetComponent<UILabel>().text + " " + Find("UnlockLevel(Clone)/Coin").GetComponent<UILabel>().text + " " + Find("UnlockLevel(Clone)/Gem").GetComponent<UILabel>().text);
 		Host.Click("UI Root/Camera/Panel/UnlockLevel(Clone)/UnlockButton");
 		Assert.Equal("Unlock Level", EtceteraAndroid.lastAlertTitle);
+		Player.Frame();                                     // the alert is answered on a later frame
 		EtceteraAndroidManager.alertButtonClickedEvent("OK");
 		Assert.NotNull(Find("GemPanel(Clone)"));
+		Host.Click(Find("UnlockLevel(Clone)/Close"));
 		Player.Frame();
 		Assert.Null(Find("UnlockLevel(Clone)"));
 		Assert.False(GamePublic.isActiveCity("3"));
@@ -94,27 +97,14 @@ public class WorldMapTests
 		Assert.True(GamePublic.isActiveCity("3"));
 		Assert.Equal("button-play sale", CitySprite(3) + " " + CitySprite(4));
 		Player.Frame();
+		Assert.Null(Find("UnlockLevel(Clone)"));
 	}
 
 	// Opens city 1's day list from the world map.
 	static GameObject OpenDays()
 	{
 		World();
-		GameObject sp = Host.Obj("StagePanel");
-		StagePanelController c = sp.AddComponent<StagePanelController>();
-		c.stageGrid = Host.Add<UIGrid>("Grid", sp).gameObject;
-		c.totalStarLabel = Host.Add<UILabel>("Total", sp);
-		c.shopItem = Host.Add<UITexture>("ShopItem", sp);
-		c.scrollbar = Host.Add<UIScrollBar>("Scroll", sp).gameObject;
-		Host.Obj("Instruction", sp);
-		Host.Button("Close", sp, c, "toggleDialog");
-		Host.Prefab("Prefab/StagePanel", sp);
-		GameObject cell = Host.Obj("Cell");
-		cell.AddComponent<UIButton>();
-		cell.AddComponent<UITexture>();
-		Host.Add<UILabel>("Label", cell);
-		for (int i = 0; i < 3; i++) Host.Add<UITexture>("Texture", cell);
-		Host.Prefab("Prefab/StageCell", cell);
+		Host.StagePanel();
 		Host.Click("UI Root/Camera/Panel/City1");
 		Player.Frame();
 		return Find("StagePanel(Clone)");

@@ -223,7 +223,8 @@ namespace UnityEngine
 		}
 		internal void Wait() { try { task.Wait(); } catch (AggregateException) { } }
 		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
-		public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
+		// A download that times out ends as a cancelled task: an error too, as Unity reports it.
+		public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : task.IsCanceled ? "Request timeout" : null; } }
 	}
 
 	public static class GUI

@@ -93,10 +93,12 @@ namespace Soomla.Store.Example {
             else if (pvi.ItemId.Equals("sbpack"))
             {
                 // The starter pack also removes ads. It writes the same isRemoveAds tag as the
-                // no_ads branch, so both paths are read the same way.
+                // no_ads branch, so both paths are read the same way. isStartpacker marks the pack
+                // as owned, so the end of a day stops offering it.
                 GamePublic.addGems(10);
                 GamePublic.addCoins(500);
                 ES2.Save(true, GamePublic.sceneObjectFile + "?tag=isRemoveAds");
+                ES2.Save(true, GamePublic.sceneObjectFile + "?tag=isStartpacker");
                 GamePublic.isRemoveAds = true;
             } else if(pvi.ItemId.Equals("no_ads")){
 				// Saving the flag keeps ad removal across launches. The GamePublic field only
