@@ -5,11 +5,13 @@ public class AdsviewVideo : MonoBehaviour {
 	/// Static, set by whoever opens this popup. Read only on Yes, so the last write wins.
 	/// </summary>
 	public static bool isCoin;
+	bool isPaused;
 	// Use this for initialization
 	void Start () {
-		// Pauses whatever the current state, unless help is shown.
-		if (PlayGameController.isHelp == false ) {
+		// Pauses only a running game, unless help is shown; No and Yes resume only what it paused.
+		if (PlayGameController.isHelp == false && GamePublic.currentState == GamePublic.GameState.GameRunning) {
 			GamePublic.currentState = GamePublic.GameState.GamePause;
+			isPaused = true;
 		}
 	}
 	// Update is called once per frame
@@ -17,7 +19,7 @@ public class AdsviewVideo : MonoBehaviour {
 	
 	}
 	public void NoConfimPopup(){
-		if (GamePublic.currentState == GamePublic.GameState.GamePause) {
+		if (isPaused) {
 			GamePublic.currentState = GamePublic.GameState.GameRunning;
 		}
 		AudioClip clip = Resources.Load ("Sound/click", typeof(AudioClip)) as AudioClip;
@@ -26,7 +28,7 @@ public class AdsviewVideo : MonoBehaviour {
 	}
 	public void YesConfimPopup(){
 		// Resumes before the ad plays; the popup is destroyed either way.
-		if (GamePublic.currentState == GamePublic.GameState.GamePause) {
+		if (isPaused) {
 			GamePublic.currentState = GamePublic.GameState.GameRunning;
 		}
 		AudioClip clip = Resources.Load ("Sound/click", typeof(AudioClip)) as AudioClip;

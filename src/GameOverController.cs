@@ -39,14 +39,14 @@ public class GameOverController : MonoBehaviour {
 		
 		//for Analyics
 		if (GamePublic.current_city == 1 && GamePublic.current_level == 9) 
-		{	string eventname = "Finish day 9 Level 1";
+		{	string eventname = "Finish day 10 Level 1";
 			Dictionary<string, object> eventData = new Dictionary<string, object>(){{"potions",1}};
 			UnityAnalytics.CustomEvent(eventname,eventData);
 		}
 		
 		//for Analyics
 		if (GamePublic.current_level == 9) 
-		{	string eventname = "Finish day 9";
+		{	string eventname = "Finish day 10";
 			Dictionary<string, object> eventData = new Dictionary<string, object>(){{"potions",1}};
 			UnityAnalytics.CustomEvent(eventname,eventData);
 		}

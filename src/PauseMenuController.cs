@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Start pauses play. Only CloseMenuItem and CloseMenuItem123 set the state back to GameRunning, so
-/// every other exit leaves it at GamePause.
+/// Start pauses play. CloseMenuItem, CloseMenuItem123 and the share button gotoURLRating123 set the
+/// state back to GameRunning; every other exit leaves it at GamePause.
 /// </summary>
 public class PauseMenuController : MonoBehaviour {
     public UILabel MsgLabel;
@@ -67,6 +67,7 @@ public class PauseMenuController : MonoBehaviour {
         // so either button marks this offer as claimed.
         ES2.Save (true, GamePublic.sceneObjectFile+"?tag=isRating1");
         GamePublic.shareFB();
+        GamePublic.currentState = GamePublic.GameState.GameRunning;
         Destroy(this.gameObject);
     }
 

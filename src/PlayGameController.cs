@@ -1173,9 +1173,15 @@ public class PlayGameController : MonoBehaviour {
 		panGest.gestureCompleteEvent += (r) =>{
 					bool fail=true;
 					// After a mistake, any newly dragged item other than the tray itself is
-					// discarded on release. The tray can still be moved to the bin.
+					// discarded on release and its stock returned. The tray can still be moved to the bin.
 					if(currentFoodFail && currentSelectObject && currentSelectObject.tag!="ObjectSelectIndex"){
 						Destroy(currentSelectObject);
+						currentSelectObject=null;
+						if(khayItem){
+							FoodItemManager fItemManager = khayItem.GetComponent<FoodItemManager>();
+							fItemManager.reActiveItem();
+							khayItem=null;
+						}
 					}
 					if(currentSelectObject!=null){
 						
@@ -1891,6 +1897,7 @@ public class PlayGameController : MonoBehaviour {
 		// destroyed with the food at the end.
 		GameObject dish = new GameObject();
 		if(personController.foodRequest.name.Contains("Bakery")){
+			Destroy(dish);
 			dish = loadObjectToContainer("Dia");
 			dish.GetComponent<UIWidget>().depth=31;
 		}

@@ -1,16 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Pauses the game while the popup is up, and closing it resumes play. Start and Closed must stay
-/// paired.
+/// Pauses a running game outside help while the popup is up, and closing it resumes only what Start
+/// paused. Start and Closed must stay paired.
 /// </summary>
 public class PopUpCoinGemFree : MonoBehaviour
 {
     public GameObject lbl;
+    bool isPaused;
     // Use this for initialization
     void Start()
     {
-        GamePublic.currentState = GamePublic.GameState.GamePause;
+        if (PlayGameController.isHelp == false && GamePublic.currentState == GamePublic.GameState.GameRunning)
+        {
+            GamePublic.currentState = GamePublic.GameState.GamePause;
+            isPaused = true;
+        }
     }
 
     // Update is called once per frame
@@ -22,8 +27,11 @@ public class PopUpCoinGemFree : MonoBehaviour
     {
         AudioClip mcl = (AudioClip)Resources.Load("Sound/click", typeof(AudioClip));
         NGUITools.PlaySound(mcl);
-        // Resume play before Destroy so the game is never left paused once the popup is gone.
-        GamePublic.currentState = GamePublic.GameState.GameRunning;
+        // Resume play before Destroy so a game this popup paused is never left paused once it is gone.
+        if (isPaused)
+        {
+            GamePublic.currentState = GamePublic.GameState.GameRunning;
+        }
         Destroy(this.gameObject);
 
     }

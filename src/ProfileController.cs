@@ -31,14 +31,15 @@ public class ProfileController : MonoBehaviour {
 					gemLabel.text = GamePublic.getGemsByProfile (i)+string.Empty;
 					starLabel.text = GamePublic.getStarsByProfile (i)+string.Empty;
 
-					// Scans the slot's lastDayUnlock keys 10 to 49. The label keeps the last match written,
-					// e.g. key 23 gives "Chapter 23". With no match the label is left unchanged.
+					// Scans the slot's lastDayUnlock keys 49 down to 10. The label shows the first (highest)
+					// match, e.g. key 23 gives "Chapter 23". With no match the label is left unchanged.
 					for (int m = 4; m > 0; m--) {
 						if (GamePublic.isActiveCity (m+string.Empty)) {
 							for (int j = 9; j >= 0; j--) {
 								if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (j + 10 * m) + str)) {
 									Debug.Log ("break break freaking");
 									chapterLabel.text = "Chapter "+(j + 10 * m);
+									m = 0;
 									break;
 								}
 							}

@@ -207,7 +207,7 @@ public class StagePanelController : MonoBehaviour {
         //Fade in or fade out an element depending on its current value.
         if (this.gameObject.activeInHierarchy)
         {//if the dialog is displayed
-            // Fades from opaque to clear, and onFinishAnimation then destroys the dialog.
+            // Fades from opaque to clear, and onFinishAnimation then destroys the dialog; a fade-in keeps it.
             TweenAlpha 	tweenAlpha = TweenAlpha.Begin(this.gameObject, 0.5f, 1);
 			tweenAlpha.from = 1;
 			tweenAlpha.to = 0;
@@ -229,6 +229,9 @@ public class StagePanelController : MonoBehaviour {
     }
     private void onFinishAnimation()
     {
-        Destroy(this.gameObject);
+        if (GetComponent<TweenAlpha>().to == 0)
+        {
+            Destroy(this.gameObject);
+        }
     }
 }

@@ -16,6 +16,7 @@ public class StockItemManager : MonoBehaviour {
 	public bool isSelect;
 	public GameObject select_item_Object;
 	float timeLeft;
+	float timeBuy;
 	bool isBuy;
 	public bool isDisableItem;
 
@@ -48,6 +49,7 @@ public class StockItemManager : MonoBehaviour {
 			timeLeft = GamePublic.time_buy_fast;
 
 		}
+		timeBuy = timeLeft;
 		isBuy = true;
 		// Toggling after a buy deselects a selected slot, so the panel total drops back.
 		toggleSelectItem();
@@ -110,8 +112,8 @@ public class StockItemManager : MonoBehaviour {
 					playGameController.activeButtonRestock(false);
 				}
 			}else{
-				// With time_buy_slow 10 and timeLeft 4, the bar shows 0.6.
-				progressBar.value = 1-timeLeft / GamePublic.time_buy_slow;
+				// With a slow buy of 10 s and timeLeft 4, the bar shows 0.6.
+				progressBar.value = 1-timeLeft / timeBuy;
 			}
 		}
 	}

@@ -22,6 +22,9 @@ public class CounterTests
 		Assert.Single(GameObject.FindGameObjectsWithTag("ErrorFoodPerson"));
 		GamePlayScene.Put("Dia");                           // a plate on a full tray breaks the rules
 		Assert.NotNull(GameObject.FindWithTag("ErrorFood"));
+		GamePlayScene.Put("Meat");                          // after a mistake: discarded, back in stock
+		Assert.Equal(3, GamePlayScene.Tray.transform.childCount);
+		Assert.Equal(5, GamePlayScene.Food("Meat").getActiveChildCount());
 		GamePlayScene.ServeDish(c);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("ErrorFoodPerson").Length);
 		GamePlayScene.Drag(GamePlayScene.Tray, GamePlayScene.Bin);

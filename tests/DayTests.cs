@@ -17,7 +17,7 @@ public class DayTests
 		Player.Run(1.1f);
 		UI2DSprite light = p.btnRestock.transform.Find("Background").GetComponent<UI2DSprite>();
 		Assert.Equal(Color.gray, light.color);
-		for (int i = 0; i < 4; i++) GamePlayScene.Put("Meat");
+		for (int i = 0; i < 4; i++) Misplace("Meat");
 		Assert.Equal(Color.white, light.color);             // one Meat left
 		Host.Click(GamePlayScene.StockButton);
 		Player.Run(0.4f);
@@ -45,6 +45,13 @@ public class DayTests
 		Assert.Equal(4, GamePlayScene.Food("Meat").getActiveChildCount());
 		Player.Run(0.2f);
 		Assert.Equal(5, GamePlayScene.Food("Meat").getActiveChildCount());
+	}
+
+	// Drops a food alone on the tray, a mistake that uses one portion, and trashes the tray.
+	static void Misplace(string food)
+	{
+		GamePlayScene.Put(food);
+		GamePlayScene.Drag(GamePlayScene.Tray, GamePlayScene.Bin);
 	}
 
 	// Clicks a power button, checks the confirm popup's price and confirms.
@@ -77,7 +84,7 @@ public class DayTests
 
 		Power(p.btnFreeeze, "1");
 		Assert.Equal(5, GamePublic.getGems());
-		for (int i = 0; i < 4; i++) GamePlayScene.Put("Meat");
+		for (int i = 0; i < 4; i++) Misplace("Meat");
 		Power(p.btnRestock, "2");
 		Assert.Equal(3, GamePublic.getGems());
 		Assert.Equal(5, GamePlayScene.Food("Meat").getActiveChildCount());
@@ -228,6 +235,7 @@ public class DayTests
 		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
 		Pause("gotoURLRating123");
 		Assert.Contains("facebook", Application.lastURL);
+		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
 		Pause("gotoURLRatingDoneTraining");
 		Pause("gotoURLRating");
 		Assert.Equal(GamePublic.gameurl, Application.lastURL);

@@ -51,6 +51,9 @@ public class MenuTests
 		pc = Profiles();
 		Assert.Equal("Chapter 13", Text(pc, 0, "ChapterLabel"));
 		Assert.Equal("Chapter 15", Text(pc, 2, "ChapterLabel"));
+		Host.Save("lastActiveCity-22", true);
+		Host.Save("lastDayUnlock222", true);
+		Assert.Equal("Chapter 22", Text(Profiles(), 2, "ChapterLabel"));   // the highest city's day
 	}
 
 	static GameObject Character(string name, GameObject root)

@@ -127,6 +127,10 @@ public class WorldMapTests
 		Assert.Equal("stage-Lock", grid.Find("2").GetComponent<UITexture>().mainTexture.name);
 		Assert.Equal("5/30", sp.transform.Find("Total").GetComponent<UILabel>().text);
 		Assert.True(sp.transform.Find("Instruction").gameObject.activeSelf);
+		sp.SetActive(false);                                // a hidden list fades back in and stays
+		sp.GetComponent<StagePanelController>().toggleDialog();
+		Player.Run(0.6f);
+		Assert.Same(sp, Find("StagePanel(Clone)"));
 		Host.Click(sp.transform.Find("Close").gameObject);
 		Player.Run(0.6f);
 		Assert.Null(Find("StagePanel(Clone)"));
@@ -150,19 +154,25 @@ public class WorldMapTests
 		Host.Fresh();
 		WorldSceneController ws = World();
 		GameObject panel = Find();
-		PopUpCoinGemFree f = Host.Add<PopUpCoinGemFree>("Free", panel);
-		Player.Frame();
-		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-		Host.Click(Host.Button("Closed", f.gameObject, f, "Closed"));
-		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
-		AdsviewVideo v = Host.Add<AdsviewVideo>("PopupVideo", panel);
-		Player.Frame();
-		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-		Host.Click(Host.Button("No", v.gameObject, v, "NoConfimPopup"));
-		Player.Frame();
-		Assert.Null(Find("PopupVideo"));
-		Assert.Null(Find("Free"));
-		Assert.Equal(GamePublic.GameState.GameRunning, GamePublic.currentState);
+		AdsviewVideo v;
+		// Only a running game is paused, and closing resumes only that: the map stays as it was.
+		foreach (GamePublic.GameState s in new[] { GamePublic.GameState.GameRunning, GamePublic.GameState.LobbyScene }) {
+			GamePublic.GameState shown = s == GamePublic.GameState.GameRunning ? GamePublic.GameState.GamePause : s;
+			GamePublic.currentState = s;
+			PopUpCoinGemFree f = Host.Add<PopUpCoinGemFree>("Free", panel);
+			Player.Frame();
+			Assert.Equal(shown, GamePublic.currentState);
+			Host.Click(Host.Button("Closed", f.gameObject, f, "Closed"));
+			Assert.Equal(s, GamePublic.currentState);
+			v = Host.Add<AdsviewVideo>("PopupVideo", panel);
+			Player.Frame();
+			Assert.Equal(shown, GamePublic.currentState);
+			Host.Click(Host.Button("No", v.gameObject, v, "NoConfimPopup"));
+			Player.Frame();
+			Assert.Null(Find("PopupVideo"));
+			Assert.Null(Find("Free"));
+			Assert.Equal(s, GamePublic.currentState);
+		}
 		Assert.Equal(0, GamePublic.getCoins() + GamePublic.getGems());
 
 		foreach (bool coin in new[] { true, false }) {
