@@ -16,8 +16,8 @@ public class PanelItemController : MonoBehaviour
     {
         playGameController = GameObject.Find("PlayGameController").GetComponent<PlayGameController>();
         // startY is the closed local Y and endY the open one.
-        startY = (float)-628;
-        endY = (float)-269.4;
+        startY = -628f;
+        endY = -269.4f;
         isExpand = false;
         List<string> DrinkInLevel = GamePublic.activeDrinkInLevel();
 
@@ -56,7 +56,7 @@ public class PanelItemController : MonoBehaviour
 
     public void toggleDialog()
     {
-        PlayGameController pgc = GameObject.Find("PlayGameController").gameObject.GetComponent<PlayGameController>();
+        PlayGameController pgc = GameObject.Find("PlayGameController").GetComponent<PlayGameController>();
         // During the tutorial the tray can be toggled only when helpb is 10. Otherwise it can
         // always be toggled, but only in the PLAY state.
         if ((PlayGameController.isHelp && pgc.helpb == 10) || (PlayGameController.isHelp == false))

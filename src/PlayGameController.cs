@@ -734,7 +734,7 @@ public class PlayGameController : MonoBehaviour {
 	void GameOver () {
 		bool isLevelDone = false;
 		Debug.Log ("gameover show");
-		GameObject backgroundMusic = GameObject.Find("BackgroundMusic") as GameObject;
+		GameObject backgroundMusic = GameObject.Find("BackgroundMusic");
 		AudioSource audioSrc = backgroundMusic.transform.GetComponent<AudioSource>();
 		audioSrc.Pause(); // tắt nhạc nền
 		int indexStarpacker1 = 0;
@@ -831,7 +831,7 @@ public class PlayGameController : MonoBehaviour {
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 3)) {
 			// The type-3 city power forgives 20% of expenses, truncated to an int. Expenses of 47
 			// give 9.4, so 9 is removed and 38 is shown.
-			bonusForAvoidExpense = (float)0.2f * expenses;
+			bonusForAvoidExpense = 0.2f * expenses;
 		}
 		expenses = expenses - (int)bonusForAvoidExpense;
 
@@ -867,7 +867,7 @@ public class PlayGameController : MonoBehaviour {
 		int starEarner = 0;
 		Debug.Log ("totalStar:::" + totalStar);
 		Debug.Log ("(float)totalPerson:::" + totalPerson);
-		Debug.Log ("So star trong day 1 bieu thuccc:::" + (float)totalStar / (float)totalPerson);
+		Debug.Log ("So star trong day 1 bieu thuccc:::" + (float)totalStar / totalPerson);
 		if (totalPerson > 0) {
 			// Stars are the average per customer, rounded to the nearest int. 7 over 3 is 2.33,
 			// which gives 2. With no customers the value stays 0.
@@ -970,7 +970,7 @@ public class PlayGameController : MonoBehaviour {
 				if(drinkPanel.isExpand && (!isHelp || helpb >9)){
 					Debug.Log("drink panel select");
 					foreach(GameObject dItem in drinkPanel.DockItem){
-						if (IsInRect (NGUIObjectToRect (dItem), (Vector3)UICamera.lastTouchPosition)) {
+						if (IsInRect (NGUIObjectToRect (dItem), UICamera.lastTouchPosition)) {
 							ItemManager itemManager = dItem.GetComponent<ItemManager>();
 							if(itemManager.numItem > 0 )
 							{
@@ -996,7 +996,7 @@ public class PlayGameController : MonoBehaviour {
 				}else{
 					Debug.Log("Else");
 					foreach(GameObject invisibleObj in invisibleObjectSelect){
-						if (IsInRect (NGUIObjectToRect (invisibleObj), (Vector3)UICamera.lastTouchPosition)) {
+						if (IsInRect (NGUIObjectToRect (invisibleObj), UICamera.lastTouchPosition)) {
 							switch(invisibleObj.tag){
 							case "Dia" : 
 								currentSelectObject = Instantiate(Resources.Load("Prefab/Dia"), Vector3.zero,Quaternion.identity)as GameObject;
@@ -1149,7 +1149,7 @@ public class PlayGameController : MonoBehaviour {
 						}
 						currentSelectObject.SetActive(true);
 					}else if(currentSelectObject == null){//select objectContain 
-						if (IsInRect (NGUIObjectToRect (objectContain), (Vector3)UICamera.lastTouchPosition)) {
+						if (IsInRect (NGUIObjectToRect (objectContain), UICamera.lastTouchPosition)) {
 							// The tray can be dragged outside the tutorial, or at steps 8 and 13,
 							// where serving is taught.
 							if(helpb==8 || !isHelp || helpb==13){
@@ -1164,7 +1164,7 @@ public class PlayGameController : MonoBehaviour {
 			}
 
 			if(currentSelectObject!=null){
-				Vector3 newPos = UICamera.currentCamera.ScreenPointToRay((Vector3)UICamera.lastTouchPosition).origin;
+				Vector3 newPos = UICamera.currentCamera.ScreenPointToRay(UICamera.lastTouchPosition).origin;
 				currentSelectObject.transform.position = newPos;
 			}
 			return;
@@ -1193,7 +1193,7 @@ public class PlayGameController : MonoBehaviour {
 								Debug.Log("Select Object:"+currentSelectObject.tag);
 								foreach(GameObject personArrayChild in personArray) {
 									if(personArrayChild){
-										if (IsInRect (NGUIObjectToRect (personArrayChild), (Vector3)UICamera.lastTouchPosition)) {
+										if (IsInRect (NGUIObjectToRect (personArrayChild), UICamera.lastTouchPosition)) {
 											Debug.Log("person eat");
 											MyCharacterController myCharacterController = personArrayChild.GetComponent<MyCharacterController>();
 											if(myCharacterController.drinkRequest!=null && 
@@ -1218,7 +1218,7 @@ public class PlayGameController : MonoBehaviour {
 									}
 								}
 
-							} else if (IsInRect (NGUIObjectToRect (khay), (Vector3)UICamera.lastTouchPosition) && currentSelectObject.tag !="ObjectSelectIndex") {
+							} else if (IsInRect (NGUIObjectToRect (khay), UICamera.lastTouchPosition) && currentSelectObject.tag !="ObjectSelectIndex") {
 
 								Debug.Log("====In Khay====");
 								Vector3 objectContainPos = new Vector3(0,-250,0);
@@ -1354,7 +1354,7 @@ public class PlayGameController : MonoBehaviour {
 								}
 							} else {
 								GameObject recycleBin = GameObject.FindWithTag("RecycleBin");
-								if (IsInRect (NGUIObjectToRect (recycleBin), (Vector3)UICamera.lastTouchPosition)) {
+								if (IsInRect (NGUIObjectToRect (recycleBin), UICamera.lastTouchPosition)) {
 									AudioClip recyleBinRes = Resources.Load("Sound/trash",typeof(AudioClip)) as AudioClip;
 									NGUITools.PlaySound(recyleBinRes);
 									if(isHelp){
@@ -1372,7 +1372,7 @@ public class PlayGameController : MonoBehaviour {
 									foreach(GameObject person in personArray) {
 										if(person){
 											Debug.Log("person:"+person.tag);
-											if (IsInRect (NGUIObjectToRect (person), (Vector3)UICamera.lastTouchPosition)) {
+											if (IsInRect (NGUIObjectToRect (person), UICamera.lastTouchPosition)) {
 												if(currentSelectObject.tag == "ObjectSelectIndex"){
 													Debug.Log("person eat");
 													MyCharacterController myCharacterController = person.GetComponent<MyCharacterController>();
@@ -1930,7 +1930,7 @@ public class PlayGameController : MonoBehaviour {
 		unlockFoodPanelObj.transform.localScale = Vector3.one;
 		unlockFoodPanelObj.transform.localPosition = Vector3.zero;
 		GameObject technoTexture = unlockFoodPanelObj.transform.GetChild(0).gameObject;
-		UITexture unlockTexture = technoTexture.gameObject.GetComponent<UITexture>();
+		UITexture unlockTexture = technoTexture.GetComponent<UITexture>();
 		if(unlock_city == 2) {
 			unlockTexture.mainTexture = Resources.Load("PauseMenu/unlockFood_city2") as Texture;
 		}  else  if(unlock_city == 3) {

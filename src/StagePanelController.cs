@@ -144,7 +144,7 @@ public class StagePanelController : MonoBehaviour {
 				
 				// Ends as the last unlocked index over ten, for example 0.4 when index 4 is the
 				// last one. The scroll bar is placed there.
-				valueScrollBar = (float)i / 10.0f;
+				valueScrollBar = i / 10.0f;
 				UIButton button = stageObject.GetComponent<UIButton> ();
 				EventDelegate.Add (button.onClick, startPlay);
 				

@@ -10,7 +10,7 @@ public class UnlockLevelController : MonoBehaviour {
 	public int level = 0; 
 	
 	void Start () {
-		UITexture mButton = (UITexture)gameObject.transform.FindChild ("UnlockButton").GetComponent <UITexture>();
+		UITexture mButton = gameObject.transform.FindChild ("UnlockButton").GetComponent <UITexture>();
 		// The unlock texture is swapped in only when both balances already cover the cost.
 		if (GamePublic.getCoins() >= this.coin && GamePublic.getGems() >= this.gem){
 			mButton.mainTexture = Resources.Load ("Game Play/BUTTON-UNLOCK-1") as Texture;
@@ -38,7 +38,7 @@ public class UnlockLevelController : MonoBehaviour {
 			GamePublic.addCoins (-this.coin);
 			GamePublic.updateCityActive(level.ToString());
 			GameObject mWordlScene = GameObject.Find ("WorldSceneController");
-			WorldSceneController ws = (WorldSceneController)mWordlScene.GetComponent <WorldSceneController>();
+			WorldSceneController ws = mWordlScene.GetComponent <WorldSceneController>();
 			ws.updateState();
 			// Only an unlock closes the dialog: when refused it stays, so its alert handlers can open the gem panel.
 			closeDialog();
