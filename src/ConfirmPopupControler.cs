@@ -60,7 +60,7 @@ public class ConfirmPopupControler : MonoBehaviour {
 		}
 		GameObject panelRoot = GameObject.Find ("Panel");
 		popupConfirm.transform.parent = panelRoot.transform;
-		popupConfirm.transform.localScale = new Vector3(1,1,1);
+		popupConfirm.transform.localScale = Vector3.one;
 		popupConfirm.transform.localPosition = Vector3.one;
 		popupConfirm.SetActive(true);
 	}

@@ -61,9 +61,9 @@ public class PauseMenuController : MonoBehaviour {
 
     public void gotoURLRating123()
     {
-        GamePublic.addCoins(5000);
-        GamePublic.addGems (25);
-        // CloseMenuItem123 uses the same isRating1 tag and grants the same 5000 coins and 25 gems,
+        GamePublic.addCoins(GamePublic.coinSr);
+        GamePublic.addGems (GamePublic.gemSr);
+        // CloseMenuItem123 uses the same isRating1 tag and grants the same coinSr coins and gemSr gems,
         // so either button marks this offer as claimed.
         ES2.Save (true, GamePublic.sceneObjectFile+"?tag=isRating1");
         GamePublic.shareFB();
@@ -73,8 +73,8 @@ public class PauseMenuController : MonoBehaviour {
 
     public void CloseMenuItem123()
     {
-        GamePublic.addCoins(5000);
-        GamePublic.addGems(25);
+        GamePublic.addCoins(GamePublic.coinSr);
+        GamePublic.addGems(GamePublic.gemSr);
         ES2.Save(true, GamePublic.sceneObjectFile + "?tag=isRating1");
         GamePublic.currentState = GamePublic.GameState.GameRunning;
         Destroy(this.gameObject);

@@ -424,7 +424,7 @@ public class PlayGameController : MonoBehaviour {
 			helpPrefab.transform.parent = helpContainer.transform;
 			helpPrefab.transform.localScale = Vector3.one;
 			helpPrefab.SetActive (true);
-			helpPrefab.transform.localPosition = new Vector3(0f,0f,0f);
+			helpPrefab.transform.localPosition = Vector3.zero;
 			helpObject = helpPrefab;
 
 		} else if (helpb == 5) {
@@ -441,7 +441,7 @@ public class PlayGameController : MonoBehaviour {
 			helpPrefab.transform.parent = helpContainer.transform;
 			helpPrefab.transform.localScale = Vector3.one;
 			helpPrefab.SetActive (true);
-			helpPrefab.transform.localPosition = new Vector3(0f,0f,0f);
+			helpPrefab.transform.localPosition = Vector3.zero;
 			helpObject = helpPrefab;
 		} else if (helpb == 7) {
 			Destroy(helpObject);
@@ -449,7 +449,7 @@ public class PlayGameController : MonoBehaviour {
 			helpPrefab.transform.parent = helpContainer.transform;
 			helpPrefab.transform.localScale = Vector3.one;
 			helpPrefab.SetActive (true);
-			helpPrefab.transform.localPosition = new Vector3(0f,0f,0f);
+			helpPrefab.transform.localPosition = Vector3.zero;
 			helpObject = helpPrefab;
 		} else if (helpb == 8) {
 			Destroy(helpObject);
@@ -462,7 +462,7 @@ public class PlayGameController : MonoBehaviour {
 			helpPrefab.transform.parent = helpContainer.transform;
 			helpPrefab.transform.localScale = Vector3.one;
 			helpPrefab.SetActive (true);
-			helpPrefab.transform.localPosition = new Vector3(0f,0f,0f);
+			helpPrefab.transform.localPosition = Vector3.zero;
 			helpObject = helpPrefab;
 			UIAnchor uiAnchor = helpPrefab.GetComponent<UIAnchor>();
 			uiAnchor.container = helpContainer;
@@ -498,7 +498,7 @@ public class PlayGameController : MonoBehaviour {
 
 			GameObject dia = Instantiate(Resources.Load("Prefab/Dia"), Vector3.zero,Quaternion.identity)as GameObject;
 			dia.transform.parent = objectContain.transform;
-			dia.transform.localPosition = new Vector3(0f,0f,0f);
+			dia.transform.localPosition = Vector3.zero;
 			dia.transform.localScale = Vector3.one;
 			dia.GetComponent<UIWidget>().depth = 30;
 			dia.SetActive(true);
@@ -1253,7 +1253,7 @@ public class PlayGameController : MonoBehaviour {
 
 
 									currentSelectObjectOnKhay.transform.parent = objectContain.transform;
-									currentSelectObjectOnKhay.transform.localPosition =new Vector3(0f,0f,0f);
+									currentSelectObjectOnKhay.transform.localPosition =Vector3.zero;
 									currentSelectObjectOnKhay.transform.localScale = Vector3.one;
 									currentSelectObjectOnKhay.SetActive(true);
 									fail=false;
@@ -1291,7 +1291,7 @@ public class PlayGameController : MonoBehaviour {
 											currentSelectObjectOnKhay = Instantiate(Resources.Load("Prefab/SubFood/"+currentSelectObject.tag), Vector3.one,Quaternion.identity)as GameObject;
 										}
 										currentSelectObjectOnKhay.transform.parent = objectContain.transform;
-										currentSelectObjectOnKhay.transform.localPosition = new Vector3(0f,0f,0f);
+										currentSelectObjectOnKhay.transform.localPosition = Vector3.zero;
 										currentSelectObjectOnKhay.transform.localScale = Vector3.one;
 										currentSelectObjectOnKhay.SetActive(true);
 										//Ket qua cuoi cung cua 1 list ban sandwich
@@ -1322,7 +1322,7 @@ public class PlayGameController : MonoBehaviour {
 													soupView = Instantiate(Resources.Load("Prefab/Batnho-bigsoup"), Vector3.one,Quaternion.identity)as GameObject;
 												}
 												soupView.transform.parent = objectContain.transform;
-												soupView.transform.localPosition = new Vector3(0f,0f,0f);
+												soupView.transform.localPosition = Vector3.zero;
 												soupView.transform.localScale = new Vector3(1.3f,1.3f,1f);
 												soupView.SetActive(true);
 												break;
@@ -1332,7 +1332,7 @@ public class PlayGameController : MonoBehaviour {
 										Debug.Log("tag:"+currentSelectObject.tag);
 										currentSelectObjectOnKhay = Instantiate(currentSelectObject, Vector3.one,Quaternion.identity)as GameObject;
 										currentSelectObjectOnKhay.transform.parent = objectContain.transform;
-										currentSelectObjectOnKhay.transform.localPosition = new Vector3(0f,0f,0f);
+										currentSelectObjectOnKhay.transform.localPosition = Vector3.zero;
 										currentSelectObjectOnKhay.transform.localScale = Vector3.one;
 										if(currentSelectObjectOnKhay.gameObject.tag=="BatNho"){
 											currentSelectObjectOnKhay.transform.localScale = new Vector3(1.3f,1.3f,1f);

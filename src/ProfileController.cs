@@ -33,7 +33,7 @@ public class ProfileController : MonoBehaviour {
 
 					// Scans the slot's lastDayUnlock keys 49 down to 10. The label shows the first (highest)
 					// match, e.g. key 23 gives "Chapter 23". With no match the label is left unchanged.
-					for (int m = 4; m > 0; m--) {
+					for (int m = GamePublic.NUMBER_CITY; m > 0; m--) {
 						if (GamePublic.isActiveCity (m+string.Empty)) {
 							for (int j = 9; j >= 0; j--) {
 								if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (j + 10 * m) + str)) {

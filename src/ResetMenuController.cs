@@ -15,7 +15,7 @@ public class ResetMenuController : MonoBehaviour {
 		removeKey(GamePublic.sceneObjectFile+"?tag=totalGem"+GamePublic.selectProfile);
 		removeKey(GamePublic.sceneObjectFile+"?tag=totalMoney"+GamePublic.selectProfile);
 		// Suffixes must match the saved keys: city 1-4 or day + 10 * city, 10-49, then selectProfile.
-		for(int i = 1;i<=4;i++){
+		for(int i = 1;i<=GamePublic.NUMBER_CITY;i++){
 			removeKey(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+i+string.Empty+GamePublic.selectProfile);
 		}
 		for(int i =10;i<50;i++){

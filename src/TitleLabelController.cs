@@ -14,16 +14,16 @@ public class TitleLabelController : MonoBehaviour {
 		// Setting from makes the drop start at y 540 whatever the editor position, after a
 		// one-second delay.
 		tween.from = new Vector3 (0, 540, 0);
-		tween.to = new Vector3 (0,0,0);
+		tween.to = Vector3.zero;
 		tween.AddOnFinished (this.onPositionAnimationFinish);
 	}
 
 	public void onPositionAnimationFinish(){
 		texture.SetActive (false);
 		texture2.SetActive (true);
-		TweenScale tweenScale = TweenScale.Begin (this.gameObject, 0.5f, new Vector3(1.0f,1.0f,1.0f));
+		TweenScale tweenScale = TweenScale.Begin (this.gameObject, 0.5f, Vector3.one);
 		tweenScale.delay = 0.0f;
-		tweenScale.from = new Vector3(1.0f,1.0f,1.0f);
+		tweenScale.from = Vector3.one;
 		// Grows from 1x to 1.3x over half a second.
 		tweenScale.to = new Vector3(1.3f,1.3f,1.3f);
 		tweenScale.AddOnFinished (this.onScaleAnimationFinish);

@@ -174,7 +174,7 @@ public class WorldSceneController : MonoBehaviour {
 	public void viewVideo() {
 		if(UnityAdsHelper.isReady(GamePublic.unityAds_100Coins)) {
 			// zoneID selects the reward; music pauses only if an ad is actually shown.
-			UnityAdsHelper.zoneID = "coin";
+			UnityAdsHelper.zoneID = GamePublic.unityAds_100Coins;
 			UnityAdsHelper.ShowAd(GamePublic.unityAds_100Coins, true);
 			sound.GetComponent<BackgroundMusicManager>().audioSouce.Pause();
 		}
@@ -182,7 +182,7 @@ public class WorldSceneController : MonoBehaviour {
 
 	public void viewVideo1() {
 		if(UnityAdsHelper.isReady(GamePublic.unityAds_1Gem)) {
-			UnityAdsHelper.zoneID = "gem";
+			UnityAdsHelper.zoneID = GamePublic.unityAds_1Gem;
 			UnityAdsHelper.ShowAd(GamePublic.unityAds_1Gem, true);
 			sound.GetComponent<BackgroundMusicManager>().audioSouce.Pause();
 		}
@@ -203,7 +203,7 @@ public class WorldSceneController : MonoBehaviour {
 			// The button's normal sprite must change too, or NGUI restores the old sprite on its
 			// next state change.
 			uibutton.normalSprite2D = sprie.sprite2D;
-			background.localScale = new Vector3(1,1,1);
+			background.localScale = Vector3.one;
 		}
 	}
 
