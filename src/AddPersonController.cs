@@ -215,7 +215,6 @@ public class AddPersonController : MonoBehaviour {
 
 		Debug.Log("timeLeft:" + timeLeft);
 
-		PlayGameController playgameController = gameObject.GetComponent<PlayGameController>();
 		playgameController.addPersonRandom(0);
 
 		// On the first level of city 1 the spawner removes itself once two customers exist, so no

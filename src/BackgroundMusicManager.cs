@@ -59,8 +59,6 @@ public class BackgroundMusicManager : MonoBehaviour {
 		NGUITools.PlaySound(clip);		
 
 		Debug.Log("toggle music stage");
-		UIButton button = gameObject.GetComponent<UIButton>();
-
 		AudioSource audioSouce = gameObject.GetComponent<AudioSource>();
 		if(audioSouce){
 			if(isEnableSound){

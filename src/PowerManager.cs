@@ -287,7 +287,6 @@ public class PowerManager : MonoBehaviour {
             priceLabel.text = shopItemManager.priceString;
             // "c2000" splits into "c" and 2000. A remainder that is not a plain integer makes
             // int.Parse throw.
-            string typePrice = shopItemManager.price.Substring(0, 1);
             int price = int.Parse(shopItemManager.price.Substring(1, shopItemManager.price.Length - 1));
             Debug.Log("Price nay......." + price);
             // Currency is judged by typeID here but by the price prefix in onPurchaseItemSelect;

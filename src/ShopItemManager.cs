@@ -21,8 +21,7 @@ public class ShopItemManager : MonoBehaviour {
 	/// Only runs for an active city. Otherwise isEnable and the texture keep their current values.
 	/// </summary>
 	public void checkEnable(){
-		ShopItemManager c = this.gameObject.GetComponent<ShopItemManager>();
-		if (c != null && GamePublic.isActiveCity(c.cityID) ){
+		if (GamePublic.isActiveCity(cityID) ){
 			isEnable = false;
 			// The key looks like unlockPower{cityID}type{typeID}, for example unlockPower2type3. A
 			// missing key counts as locked.
@@ -79,8 +78,7 @@ public class ShopItemManager : MonoBehaviour {
 	/// Only items in an active city that are not yet unlocked can be selected.
 	/// </summary>
 	public void toggleSelect(){
-		ShopItemManager c = this.gameObject.GetComponent<ShopItemManager>();
-		if (c != null && !GamePublic.isActiveCity(c.cityID) ){
+		if (!GamePublic.isActiveCity(cityID) ){
 			return;
 		}
 		if (isSelectItem) {

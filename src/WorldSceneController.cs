@@ -140,7 +140,6 @@ public class WorldSceneController : MonoBehaviour {
 			world.transform.localPosition = Vector3.zero;
 			world.transform.localScale = Vector3.one;
 			world.SetActive(true);
-			stagePanelController = world.GetComponent<StagePanelController>();
 			// When a game-over or wrong-answer panel is open, the stage panel and its scroll get
 			// higher depths so they draw above it.
 			if(GameObject.Find("UI Root/Camera/Panel/Panel/GameOverPrefab(Clone)") || GameObject.Find("UI Root/Camera/Panel/GameOverPrefab(Clone)") || GameObject.Find("UI Root/Camera/Panel/GameWrong(Clone)") || GameObject.Find("UI Root/Camera/Panel/Panel/GameWrong(Clone)")) {
