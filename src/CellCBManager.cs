@@ -15,17 +15,17 @@ public class CellCBManager : MonoBehaviour {
 	public void setActiveWithDay(bool isActivePP , int day, bool isTomorrow)
 	{
 		// The cell's own UITexture carries the on/off background.
-		UITexture gb = this.gameObject.GetComponent<UITexture>();
+		UITexture background = this.gameObject.GetComponent<UITexture>();
 
 		daylabel.text = "Day " + day;
 		daygems.text = day + " GEMS";
 		if(isActivePP){
-			gb.mainTexture = Resources.Load("ComeBack/Background_on") as Texture;
+			background.mainTexture = Resources.Load("ComeBack/Background_on") as Texture;
 			typeTexture.mainTexture = Resources.Load("ComeBack/tickOK", typeof(Texture)) as Texture;
 			lockTexture.SetActive(false);
 		}
 		else{
-			gb.mainTexture = Resources.Load("ComeBack/Background_off")as Texture;
+			background.mainTexture = Resources.Load("ComeBack/Background_off")as Texture;
 			// Gem pictures are numbered from zero, so day 3 loads "ComeBack/gem2".
 			typeTexture.mainTexture = Resources.Load("ComeBack/gem"+(day-1), typeof(Texture)) as Texture;
 			lockTexture.SetActive(true);

@@ -12,12 +12,12 @@ public class CoinPanelManager : MonoBehaviour {
 	}
 	//coin
 	public void showCoin(){
-		GameObject ReciePrefab = (GameObject) Instantiate(Resources.Load("Prefab/CoinPanel"),  Vector3.zero, Quaternion.identity);
+		GameObject coinPanel = (GameObject) Instantiate(Resources.Load("Prefab/CoinPanel"),  Vector3.zero, Quaternion.identity);
 		GameObject panelRoot = GameObject.Find ("UI Root/Camera/Panel");
-		ReciePrefab.transform.parent = panelRoot.transform;
-		ReciePrefab.SetActive(true);
+		coinPanel.transform.parent = panelRoot.transform;
+		coinPanel.SetActive(true);
 		// Reset after parenting, because assigning a parent keeps world scale and position.
-		ReciePrefab.transform.localScale = Vector3.one;
-		ReciePrefab.transform.localPosition = Vector3.zero;
+		coinPanel.transform.localScale = Vector3.one;
+		coinPanel.transform.localPosition = Vector3.zero;
 	}
 }

@@ -5,9 +5,9 @@ public class ComeBackController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		dailyBonusCheck123 ();
+		dailyBonusCheck ();
 	}
-	void dailyBonusCheck123(){
+	void dailyBonusCheck(){
 		int currentDay = 0;
 		DateTime lastTime = DateTime.FromOADate (0);
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=DailyBonus")) {

@@ -246,15 +246,15 @@ public class MyRestaurantPanelController : MonoBehaviour
         }
 
         labelItem.text = itemName.ToUpper();
-        foreach (GameObject obj1 in arrCollection)
+        foreach (GameObject itemObject in arrCollection)
         {
             // Re-parenting keeps the world transform, so scale and position are reset to make each
             // item sit at grid size before Reposition lays it out.
-            obj1.transform.parent = gridItem.transform;
-            obj1.transform.localScale = Vector3.one;
-            obj1.transform.localPosition = Vector3.zero;
-            obj1.SetActive(true);
-            UIButton button = obj1.GetComponent<UIButton>();
+            itemObject.transform.parent = gridItem.transform;
+            itemObject.transform.localScale = Vector3.one;
+            itemObject.transform.localPosition = Vector3.zero;
+            itemObject.SetActive(true);
+            UIButton button = itemObject.GetComponent<UIButton>();
             // Every item shares this click handler, and selectItem then looks for whichever item
             // is flagged as selected.
             EventDelegate.Add(button.onClick, selectItem);
@@ -366,8 +366,8 @@ public class MyRestaurantPanelController : MonoBehaviour
                         GameObject resultDialog = Instantiate(Resources.Load("Prefab/PopupOverCoins"), Vector3.zero, Quaternion.identity) as GameObject;
                         // The popup is attached by scene path, so "UI Root/Camera/Panel" must
                         // exist or the re-parenting throws.
-                        GameObject gameClone = GameObject.Find("UI Root/Camera/Panel");
-                        resultDialog.transform.parent = gameClone.transform;
+                        GameObject panel = GameObject.Find("UI Root/Camera/Panel");
+                        resultDialog.transform.parent = panel.transform;
 
                         resultDialog.SetActive(true);
                         resultDialog.transform.localScale = Vector3.one;

@@ -19,12 +19,12 @@ public class PanelItemController : MonoBehaviour
         startY = -628f;
         endY = -269.4f;
         isExpand = false;
-        List<string> DrinkInLevel = GamePublic.activeDrinkInLevel();
+        List<string> drinkInLevel = GamePublic.activeDrinkInLevel();
 
         foreach (Transform child in transform)
         {
             // A drink is greyed out when its object's tag is not one of the level's drink names.
-            if (child.gameObject.name.StartsWith("DockItem") && !DrinkInLevel.Contains(child.gameObject.tag))
+            if (child.gameObject.name.StartsWith("DockItem") && !drinkInLevel.Contains(child.gameObject.tag))
             {
                 ItemManager manager = child.gameObject.GetComponent<ItemManager>();
                 manager.setDisableItem();

@@ -39,8 +39,8 @@ public class PauseMenuController : MonoBehaviour {
 
     public void CloseMenuItem() {
 
-        AudioClip dicesound = Resources.Load("Sound/click", typeof(AudioClip)) as AudioClip;
-        NGUITools.PlaySound(dicesound);
+        AudioClip clickSound = Resources.Load("Sound/click", typeof(AudioClip)) as AudioClip;
+        NGUITools.PlaySound(clickSound);
 
         GamePublic.currentState = GamePublic.GameState.GameRunning;
         Destroy(this.gameObject);

@@ -67,7 +67,7 @@ public class PlayGameController : MonoBehaviour {
 
 		private static bool isRestart = false;
 
-		public static int coutGameOverRating = 0;
+		public static int countGameOverRating = 0;
 
         //=====================================================================//
         //==========      Supporting Item       ===============================//
@@ -594,31 +594,31 @@ public class PlayGameController : MonoBehaviour {
 
 		if (oldPerson == null) {
 			GameObject Panel = GameObject.Find ("UI Root/Camera/Panel");
-			GameObject foodItem = Instantiate (Resources.Load ("Prefab/Character1"), Vector3.zero, Quaternion.identity)as GameObject;
-			foodItem.transform.parent = Panel.transform;
-			foodItem.transform.localScale = Vector3.one;
-			MyCharacterController myCharacterController = foodItem.GetComponent<MyCharacterController> ();
+			GameObject newPerson = Instantiate (Resources.Load ("Prefab/Character1"), Vector3.zero, Quaternion.identity)as GameObject;
+			newPerson.transform.parent = Panel.transform;
+			newPerson.transform.localScale = Vector3.one;
+			MyCharacterController myCharacterController = newPerson.GetComponent<MyCharacterController> ();
 			if(CharNo>0){
 				myCharacterController.loadCharNo = CharNo;
 			}
 			myCharacterController.characterPos=index;
-			foodItem.SetActive (true);
+			newPerson.SetActive (true);
 			if (isFirst) {
 				myCharacterController.isFirst = true;
 			}
-			personArray [index] = foodItem;
+			personArray [index] = newPerson;
 			switch (index) {
 			case 0:
-				foodItem.transform.localPosition = new Vector3 (-268.4f, 100, 0f);
+				newPerson.transform.localPosition = new Vector3 (-268.4f, 100, 0f);
 				break;
 			case 1:
-				foodItem.transform.localPosition = new Vector3 (-68.4f, 100, 0f);
+				newPerson.transform.localPosition = new Vector3 (-68.4f, 100, 0f);
 				break;
 			case 2:
-				foodItem.transform.localPosition = new Vector3 (142, 100, 0f);
+				newPerson.transform.localPosition = new Vector3 (142, 100, 0f);
 				break;
 			case 3:
-				foodItem.transform.localPosition = new Vector3 (331.4f, 100, 0f);
+				newPerson.transform.localPosition = new Vector3 (331.4f, 100, 0f);
 				break;
 			}
 		}
@@ -634,23 +634,23 @@ public class PlayGameController : MonoBehaviour {
 			GameObject oldPerson = personArray[i];
 			if(oldPerson == null){
 				GameObject Panel = GameObject.Find("UI Root/Camera/Panel");
-				GameObject foodItem = Instantiate(Resources.Load("Prefab/Character1"),Vector3.zero,Quaternion.identity)as GameObject;
-				foodItem.transform.parent = Panel.transform;
-				foodItem.transform.localScale = Vector3.one;
-				foodItem.SetActive(true);
-				personArray[i] = foodItem;
+				GameObject newPerson = Instantiate(Resources.Load("Prefab/Character1"),Vector3.zero,Quaternion.identity)as GameObject;
+				newPerson.transform.parent = Panel.transform;
+				newPerson.transform.localScale = Vector3.one;
+				newPerson.SetActive(true);
+				personArray[i] = newPerson;
 				switch (i) {
 				case 0:
-					foodItem.transform.localPosition = new Vector3(-268.4f,124f,0f);
+					newPerson.transform.localPosition = new Vector3(-268.4f,124f,0f);
 					break;
 				case 1:
-					foodItem.transform.localPosition = new Vector3(-68.4f,124f,0f);
+					newPerson.transform.localPosition = new Vector3(-68.4f,124f,0f);
 					break;
 				case 2:
-					foodItem.transform.localPosition = new Vector3(142,124f,0f);
+					newPerson.transform.localPosition = new Vector3(142,124f,0f);
 					break;
 				case 3:
-					foodItem.transform.localPosition = new Vector3(331.4f,124f,0f);
+					newPerson.transform.localPosition = new Vector3(331.4f,124f,0f);
 					break;
 				}
 			}
@@ -745,8 +745,8 @@ public class PlayGameController : MonoBehaviour {
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=gameoverIndex")) {
 			currentGameOverTimes = ES2.Load<int> (GamePublic.sceneObjectFile + "?tag=gameoverIndex");
 		}
-		coutGameOverRating++;
-		Debug.Log("dem index gameOverRating"+coutGameOverRating);
+		countGameOverRating++;
+		Debug.Log("dem index gameOverRating"+countGameOverRating);
 		// On city 1 day 9 the training-done popup is shown once, guarded by the
 		// isRatingDoneTraining tag. Every other level shows the rating prompt, which gets the
 		// count of game overs this session.
@@ -757,7 +757,7 @@ public class PlayGameController : MonoBehaviour {
 				ES2.Save<bool>(true,GamePublic.sceneObjectFile+"?tag=isRatingDoneTraining");
 			}
 		}else{
-			GamePublic.showCustomRate(coutGameOverRating);
+			GamePublic.showCustomRate(countGameOverRating);
 			Debug.Log("show Rating menu");
 		}
 		currentGameOverTimes++;
@@ -1568,28 +1568,28 @@ public class PlayGameController : MonoBehaviour {
 			}
 		}else if(characterController.foodRequest.tag=="Buns"){
 			Debug.Log("====CHECK FOOD BIG BUNS");
-			List<string> hawaiiList = new List<string>();
+			List<string> bunsList = new List<string>();
 			foreach(Transform child in currentSelectObject.transform){
-				hawaiiList.Add(child.gameObject.tag);
+				bunsList.Add(child.gameObject.tag);
 			}
 			// The tray has the Buns piece, while the request lists the two bread halves. Swapping
 			// Buns for Bakery1 and Bakery2 lets both lists compare one to one.
-			hawaiiList.Add("Bakery1");
-			hawaiiList.Add("Bakery2");
-			hawaiiList.Remove("Buns");
+			bunsList.Add("Bakery1");
+			bunsList.Add("Bakery2");
+			bunsList.Remove("Buns");
 			foreach(Transform child in characterController.foodRequest.transform){
 				Debug.Log("child123----:"+child.gameObject.tag);
-				if(!hawaiiList.Contains(child.gameObject.tag)){
+				if(!bunsList.Contains(child.gameObject.tag)){
 					//here is not contain pepare result
 					return false;
 				}else{
-					hawaiiList.Remove(child.gameObject.tag);
+					bunsList.Remove(child.gameObject.tag);
 				}
 				Debug.Log("child:"+child.gameObject.tag);
 			}
 			// Anything left over means the tray holds extra items that the request did not ask
 			// for. An exact multiset match is required.
-			if(hawaiiList.Count>0){
+			if(bunsList.Count>0){
 				return false;
 			}
 		}else if(characterController.foodRequest.tag=="BatLon"){
@@ -1690,9 +1690,9 @@ public class PlayGameController : MonoBehaviour {
 	private Rect NGUIObjectToRect (GameObject go) {
 		Camera cameraForLayer = NGUITools.FindCameraForLayer(go.layer);
 		Bounds absoluteWidgetBounds = NGUIMath.CalculateAbsoluteWidgetBounds(go.transform);
-		Vector3 vector3 = cameraForLayer.WorldToScreenPoint(absoluteWidgetBounds.min);
-		Vector3 vector32 = cameraForLayer.WorldToScreenPoint(absoluteWidgetBounds.max);
-		return new Rect(vector3.x, vector3.y, vector32.x - vector3.x, vector32.y - vector3.y);
+		Vector3 min = cameraForLayer.WorldToScreenPoint(absoluteWidgetBounds.min);
+		Vector3 max = cameraForLayer.WorldToScreenPoint(absoluteWidgetBounds.max);
+		return new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
 	}
 
 	public void restockAllIngredients(){
@@ -1929,8 +1929,8 @@ public class PlayGameController : MonoBehaviour {
 		unlockFoodPanelObj.transform.parent = Panel.transform;
 		unlockFoodPanelObj.transform.localScale = Vector3.one;
 		unlockFoodPanelObj.transform.localPosition = Vector3.zero;
-		GameObject technoTexture = unlockFoodPanelObj.transform.GetChild(0).gameObject;
-		UITexture unlockTexture = technoTexture.GetComponent<UITexture>();
+		GameObject unlockTextureObject = unlockFoodPanelObj.transform.GetChild(0).gameObject;
+		UITexture unlockTexture = unlockTextureObject.GetComponent<UITexture>();
 		if(unlock_city == 2) {
 			unlockTexture.mainTexture = Resources.Load("PauseMenu/unlockFood_city2") as Texture;
 		}  else  if(unlock_city == 3) {

@@ -24,12 +24,12 @@ public class PopupOverGems : MonoBehaviour {
 		}
 		// Destroy takes effect at frame end, so the video popup below is still created.
 		Destroy (gameObject);
-		GameObject popupVieo = Instantiate (Resources.Load ("Prefab/PopupVideo"), Vector3.one, Quaternion.identity)as GameObject;
+		GameObject popupVideo = Instantiate (Resources.Load ("Prefab/PopupVideo"), Vector3.one, Quaternion.identity)as GameObject;
 		GameObject panel = GameObject.Find("Panel");
-		popupVieo.transform.parent = panel.transform;
-		popupVieo.transform.localScale = Vector3.one;
-		popupVieo.transform.localPosition = Vector3.zero;
-		popupVieo.transform.GetChild (4).gameObject.GetComponent<UILabel> ().text = " WOULD YOU LIKE TO GET A FREE GEM FOR WATCHING A VIDEO?";
+		popupVideo.transform.parent = panel.transform;
+		popupVideo.transform.localScale = Vector3.one;
+		popupVideo.transform.localPosition = Vector3.zero;
+		popupVideo.transform.GetChild (4).gameObject.GetComponent<UILabel> ().text = " WOULD YOU LIKE TO GET A FREE GEM FOR WATCHING A VIDEO?";
 		// False makes AdsviewVideo show the one-gem ad.
 		AdsviewVideo.isCoin = false;
 	}

@@ -25,7 +25,7 @@ public class PowerManager : MonoBehaviour {
 
     bool isSelected = false;
 
-    bool canBuyNotSelected = false;
+    bool cannotBuyNotSelected = false;
 
     bool shouldBuyCoinOrGem = false;
 
@@ -66,7 +66,7 @@ public class PowerManager : MonoBehaviour {
         shopItem.GetComponent<UITexture>().mainTexture = icon;
         Debug.Log("Level may day::::" + GamePublic.CURRENTLY_LEVEL);
 
-        isActivePurchaseButton();
+        updatePurchaseButton();
         
         // True means the panel is shown; toggleDialog reads it to choose between fading out and
         // fading in.
@@ -172,9 +172,9 @@ public class PowerManager : MonoBehaviour {
 
     /// <summary>
     /// Uses the same tiers as the shop items: levels 1 to 4 map to 500/5, 1000/10, 2000/20 and
-    /// 5000/50. Any other level leaves the button texture and canBuyNotSelected unchanged.
+    /// 5000/50. Any other level leaves the button texture and cannotBuyNotSelected unchanged.
     /// </summary>
-    void isActivePurchaseButton()
+    void updatePurchaseButton()
     {
         // Cleared so that a purchase press before any item is chosen takes the unselected branch
         // in onPurchaseItemSelect.
@@ -185,50 +185,50 @@ public class PowerManager : MonoBehaviour {
                 if (isEnoughMoney(500, 5))
                 {
                     btnPurchase.mainTexture = Resources.Load("ComeBack/" + btnPurchaseOn) as Texture;
-                    canBuyNotSelected = false;
+                    cannotBuyNotSelected = false;
                 }
                 else
                 {
                     btnPurchase.mainTexture = Resources.Load("ComeBack/" + btnPurchaseOff) as Texture;
                     // True here means the player cannot afford this level's tier;
                     // onPurchaseItemSelect then opens the coin panel when nothing is selected.
-                    canBuyNotSelected = true;
+                    cannotBuyNotSelected = true;
                 }
                 break;
             case 2:
                 if (isEnoughMoney(1000, 10))
                 {
                     btnPurchase.mainTexture = Resources.Load("ComeBack/" + btnPurchaseOn) as Texture;
-                    canBuyNotSelected = false;
+                    cannotBuyNotSelected = false;
                 }
                 else
                 {
                     btnPurchase.mainTexture = Resources.Load("WorldScene/" + btnPurchaseOff) as Texture;
-                    canBuyNotSelected = true;
+                    cannotBuyNotSelected = true;
                 }
                 break;
             case 3:
                 if (isEnoughMoney(2000, 20))
                 {
                     btnPurchase.mainTexture = Resources.Load("ComeBack/" + btnPurchaseOn) as Texture;
-                    canBuyNotSelected = false;
+                    cannotBuyNotSelected = false;
                 }
                 else
                 {
                     btnPurchase.mainTexture = Resources.Load("WorldScene/" + btnPurchaseOff) as Texture;
-                    canBuyNotSelected = true;
+                    cannotBuyNotSelected = true;
                 }
                 break;
             case 4:
                 if (isEnoughMoney(5000, 50))
                 {
                     btnPurchase.mainTexture = Resources.Load("ComeBack/" + btnPurchaseOn) as Texture;
-                    canBuyNotSelected = false;
+                    cannotBuyNotSelected = false;
                 }
                 else
                 {
                     btnPurchase.mainTexture = Resources.Load("WorldScene/" + btnPurchaseOff) as Texture;
-                    canBuyNotSelected = true;
+                    cannotBuyNotSelected = true;
                 }
                 break;
         }
@@ -411,7 +411,7 @@ public class PowerManager : MonoBehaviour {
                 }
             }
         }
-        else if (canBuyNotSelected == true)
+        else if (cannotBuyNotSelected == true)
         {
             GamePublic.openCoinPanel();
         }

@@ -29,11 +29,11 @@ public class ShopItemManager : MonoBehaviour {
 				isEnable = ES2.Load<bool> (GamePublic.sceneObjectFile+"?tag=unlockPower"+cityID+"type"+typeID);
 			}
 				
-			UITexture Textures =this.gameObject.transform.Find ("Texture").gameObject.GetComponent<UITexture> ();
+			UITexture texture =this.gameObject.transform.Find ("Texture").gameObject.GetComponent<UITexture> ();
 			if (isEnable ) {
-				Textures.mainTexture =enableTexture;
+				texture.mainTexture =enableTexture;
 			} else {
-				Textures.mainTexture =disableTexture;
+				texture.mainTexture =disableTexture;
 			}
 			
 		}
@@ -51,11 +51,11 @@ public class ShopItemManager : MonoBehaviour {
 	public void setActiveFirst (){
 		isEnable = true;
 
-		UITexture Textures =this.gameObject.transform.Find ("Texture").gameObject.GetComponent<UITexture> ();
+		UITexture texture =this.gameObject.transform.Find ("Texture").gameObject.GetComponent<UITexture> ();
 		if (isEnable ) {
-			Textures.mainTexture =enableTexture;
+			texture.mainTexture =enableTexture;
 		} else {
-			Textures.mainTexture =disableTexture;
+			texture.mainTexture =disableTexture;
 		}
 	}
 	/// <summary>

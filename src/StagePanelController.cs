@@ -163,9 +163,9 @@ public class StagePanelController : MonoBehaviour {
 		
 		// The total is shown against a fixed 30.
 		totalStarLabel.text = "" + totalStar + "/30";
-		UIGrid p = stageGrid.GetComponent<UIGrid> ();
-		p.Reposition ();
-		p.onReposition += onRepositionFinish;
+		UIGrid grid = stageGrid.GetComponent<UIGrid> ();
+		grid.Reposition ();
+		grid.onReposition += onRepositionFinish;
 	}
 
 	void onRepositionFinish (){

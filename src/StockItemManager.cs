@@ -87,7 +87,7 @@ public class StockItemManager : MonoBehaviour {
 				// The restock button is switched off only if every active food in the level has
 				// more than one active child. One food at one or fewer keeps it on, and so does
 				// help mode.
-				bool isNotActiveAtLeadt = false;
+				bool isAnyFoodLow = false;
 				GameObject food = GameObject.Find("UI Root/Camera/Panel/Food");
 				GameObject foodItem = food.transform.FindChild(this.gameObject.tag).gameObject;
 				if(foodItem){
@@ -96,18 +96,18 @@ public class StockItemManager : MonoBehaviour {
 				}
 				List<string> foodItemList = GamePublic.activeFoodInlevel();
 				foreach(string str in foodItemList){
-					GameObject checkNotActiveAtLeadt = food.transform.FindChild(str).gameObject;
-					if(checkNotActiveAtLeadt){
-						FoodItemManager checkNotActiveAtLeadtfoodItem = checkNotActiveAtLeadt.GetComponent<FoodItemManager>();
-						if(checkNotActiveAtLeadtfoodItem.getActiveChildCount() <= 1){
-							isNotActiveAtLeadt = true;
-							Debug.Log(checkNotActiveAtLeadt.name+": is less than 1 peace");
+					GameObject checkFood = food.transform.FindChild(str).gameObject;
+					if(checkFood){
+						FoodItemManager checkFoodItem = checkFood.GetComponent<FoodItemManager>();
+						if(checkFoodItem.getActiveChildCount() <= 1){
+							isAnyFoodLow = true;
+							Debug.Log(checkFood.name+": is less than 1 peace");
 							break;
 						}
 					}
 				}
-				Debug.Log ("active button restock: "+isNotActiveAtLeadt);
-				if(isNotActiveAtLeadt == false && PlayGameController.isHelp == false){
+				Debug.Log ("active button restock: "+isAnyFoodLow);
+				if(isAnyFoodLow == false && PlayGameController.isHelp == false){
 					PlayGameController playGameController = GameObject.Find("PlayGameController").GetComponent<PlayGameController>();
 					playGameController.activeButtonRestock(false);
 				}

@@ -122,7 +122,7 @@ public class StockPanelController : MonoBehaviour {
 
 	public void buyFastWithCoin(){
 		Debug.Log("buy fast");
-		double _totalcost = 0;
+		double totalcost = 0;
 		if (PlayGameController.isHelp == false) {
 			// A fast restock costs one gem no matter how many slots are bought, plus their coin
 			// prices.
@@ -132,19 +132,19 @@ public class StockPanelController : MonoBehaviour {
 						StockItemManager itemManager = child.gameObject.GetComponent<StockItemManager>();
 						if(itemManager.isSelect){
 							itemManager.BuyItem(StockItemManager.kTypeTimeMode.kTimeFast);
-							_totalcost += (itemManager.price);
+							totalcost += (itemManager.price);
 						}
 					}
 				}
-				playGameController.addCoin((int)(-_totalcost));
+				playGameController.addCoin((int)(-totalcost));
 				GamePublic.addGems(-1);
 			}else{
-				playGameController.addCoin((int)(-_totalcost));
+				playGameController.addCoin((int)(-totalcost));
 				// Without a gem nothing is bought. The out-of-gems popup is attached at the panel
 				// centre.
 				GameObject goPopup = Instantiate(Resources.Load("Prefab/PopupOverGems"), Vector3.zero,Quaternion.identity) as GameObject;
-				GameObject pn = GameObject.Find("UI Root/Camera/Panel");
-				goPopup.transform.parent = pn.transform;
+				GameObject panel = GameObject.Find("UI Root/Camera/Panel");
+				goPopup.transform.parent = panel.transform;
 				goPopup.SetActive(true);
 				goPopup.transform.localScale = Vector3.one;
 				goPopup.transform.localPosition = Vector3.zero;

@@ -18,8 +18,8 @@ public class UnlockLevelController : MonoBehaviour {
 	}
 	
 	public void closeDialog(){
-		AudioClip mCilck = Resources.Load ("Sound/click", typeof(AudioClip)) as AudioClip;
-		NGUITools.PlaySound (mCilck);
+		AudioClip click = Resources.Load ("Sound/click", typeof(AudioClip)) as AudioClip;
+		NGUITools.PlaySound (click);
 		Destroy (gameObject);
 	}
 	
@@ -37,8 +37,8 @@ public class UnlockLevelController : MonoBehaviour {
 			GamePublic.addGems  (-this.gem);
 			GamePublic.addCoins (-this.coin);
 			GamePublic.updateCityActive(level.ToString());
-			GameObject mWordlScene = GameObject.Find ("WorldSceneController");
-			WorldSceneController ws = mWordlScene.GetComponent <WorldSceneController>();
+			GameObject worldScene = GameObject.Find ("WorldSceneController");
+			WorldSceneController ws = worldScene.GetComponent <WorldSceneController>();
 			ws.updateState();
 			// Only an unlock closes the dialog: when refused it stays, so its alert handlers can open the gem panel.
 			closeDialog();

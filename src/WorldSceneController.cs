@@ -51,12 +51,12 @@ public class WorldSceneController : MonoBehaviour {
 	}
 	public void openWaitting123() {
 		GameObject panel = GameObject.Find("UI Root/Camera/Panel");
-		GameObject gameOver = Instantiate(Resources.Load("Prefab/ComingSoon"),Vector3.one,Quaternion.identity) as GameObject;
+		GameObject comingSoon = Instantiate(Resources.Load("Prefab/ComingSoon"),Vector3.one,Quaternion.identity) as GameObject;
 		// Reparenting keeps the world transform, so local position and scale are reset afterwards.
-		gameOver.transform.parent = panel.transform;
-		gameOver.SetActive(true);
-		gameOver.transform.localPosition = Vector3.zero;
-		gameOver.transform.localScale = Vector3.one;
+		comingSoon.transform.parent = panel.transform;
+		comingSoon.SetActive(true);
+		comingSoon.transform.localPosition = Vector3.zero;
+		comingSoon.transform.localScale = Vector3.one;
 	}
 
 	/// <summary>
@@ -133,25 +133,25 @@ public class WorldSceneController : MonoBehaviour {
 				}
 			}
 			GamePublic.CURRENTLY_LEVEL = ccId;
-			GameObject world = Instantiate(Resources.Load("Prefab/StagePanel"),Vector3.one,Quaternion.identity) as GameObject;
-			StagePanelController stagePanelController = world.GetComponent<StagePanelController>();
+			GameObject stagePanel = Instantiate(Resources.Load("Prefab/StagePanel"),Vector3.one,Quaternion.identity) as GameObject;
+			StagePanelController stagePanelController = stagePanel.GetComponent<StagePanelController>();
 			panel = GameObject.Find("UI Root/Camera/Panel");
-			world.transform.parent = panel.transform;
-			world.transform.localPosition = Vector3.zero;
-			world.transform.localScale = Vector3.one;
-			world.SetActive(true);
+			stagePanel.transform.parent = panel.transform;
+			stagePanel.transform.localPosition = Vector3.zero;
+			stagePanel.transform.localScale = Vector3.one;
+			stagePanel.SetActive(true);
 			// When a game-over or wrong-answer panel is open, the stage panel and its scroll get
 			// higher depths so they draw above it.
 			if(GameObject.Find("UI Root/Camera/Panel/Panel/GameOverPrefab(Clone)") || GameObject.Find("UI Root/Camera/Panel/GameOverPrefab(Clone)") || GameObject.Find("UI Root/Camera/Panel/GameWrong(Clone)") || GameObject.Find("UI Root/Camera/Panel/Panel/GameWrong(Clone)")) {
-				world.GetComponent<UIPanel>().depth = 8;
+				stagePanel.GetComponent<UIPanel>().depth = 8;
 				stagePanelController.stageScroll.depth = 9;
 			}
 			stagePanelController.stageLevel = ccId;
 		} else {
 			// The city is locked, so an unlock offer opens with the button's coin and gem prices.
 			GameObject unlockPrefab = Instantiate(Resources.Load("Prefab/UnlockLevel"),Vector3.zero,Quaternion.identity) as GameObject;
-			GameObject panela = GameObject.Find("UI Root/Camera/Panel");
-			unlockPrefab.transform.parent = panela.transform;
+			GameObject uiPanel = GameObject.Find("UI Root/Camera/Panel");
+			unlockPrefab.transform.parent = uiPanel.transform;
 			unlockPrefab.SetActive(true);
 			unlockPrefab.transform.localScale = Vector3.one;
 			unlockPrefab.transform.localPosition = Vector3.zero;
@@ -193,28 +193,28 @@ public class WorldSceneController : MonoBehaviour {
 
 	protected void setUnlockButtonImage(GameObject button,bool isUnlocked = false) {
 		Transform background = button.transform.FindChild("Background");
-		UI2DSprite sprie = background.GetComponent<UI2DSprite>();
+		UI2DSprite sprite = background.GetComponent<UI2DSprite>();
 		UI2DSpriteAnimation ani = background.GetComponent<UI2DSpriteAnimation>();
 		UIButton uibutton = button.GetComponent<UIButton>();
 		if(isUnlocked) {
 			ani.enabled = false;
-			sprie.sprite2D = Resources.Load("WorldScene/button-play",typeof(Sprite)) as Sprite;
+			sprite.sprite2D = Resources.Load("WorldScene/button-play",typeof(Sprite)) as Sprite;
 			// The button's normal sprite must change too, or NGUI restores the old sprite on its
 			// next state change.
-			uibutton.normalSprite2D = sprie.sprite2D;
+			uibutton.normalSprite2D = sprite.sprite2D;
 			background.localScale = Vector3.one;
 		}
 	}
 
 	protected void enableUnlockButtonAnimation(GameObject button) {
 		Transform background = button.transform.FindChild("Background");
-		UI2DSprite sprie = background.GetComponent<UI2DSprite>();
+		UI2DSprite sprite = background.GetComponent<UI2DSprite>();
 		UI2DSpriteAnimation ani = background.GetComponent<UI2DSpriteAnimation>();
 		UIButton uibutton = button.GetComponent<UIButton>();
 		// The animation is turned off so it cannot replace the static sale sprite.
 		ani.enabled = false;
-		sprie.sprite2D = Resources.Load("WorldScene/sale",typeof(Sprite)) as Sprite;
-		uibutton.normalSprite2D = sprie.sprite2D;
+		sprite.sprite2D = Resources.Load("WorldScene/sale",typeof(Sprite)) as Sprite;
+		uibutton.normalSprite2D = sprite.sprite2D;
 		background.localScale = new Vector3(1.39f,1.1f,1);
 	}
 }

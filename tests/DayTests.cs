@@ -129,7 +129,7 @@ public class DayTests
 	public void EndOfDayShowsProfitKeepsBestAndStarsUnlocksNextDayAndOffersTheStarterPack()
 	{
 		Host.Fresh(2, 1);
-		PlayGameController.coutGameOverRating = 0;
+		PlayGameController.countGameOverRating = 0;
 		Host.Save("unlockPower2type3", true);
 		GameOverController o = EndDay(1, 200, 50, 3, 1);
 		Assert.Equal("200", o.moneyEarner.text);
